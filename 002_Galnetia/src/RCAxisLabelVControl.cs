@@ -1,0 +1,368 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace Galnetia
+{
+		public enum RCAxisLabelVSide
+		{
+				LEFT = 0,
+				RIGHT = 1
+		}
+
+		public class RCAxisLabelVControl : System.Windows.Forms.UserControl {
+
+				private System.ComponentModel.Container components;
+
+				private bool allowRebuild;
+
+				private int numberOfSmallMarkers;
+
+				private int widestLabel;
+
+				private float markerSpacing;
+
+				private float minimum;
+
+				private float maximum;
+
+				private float minimumValueDrawn;
+
+				static private int SPACING_LABEL_TO_LINE = 10;
+
+				static private int LINE_WIDTH_LARGE = 16;
+
+				static private int LINE_WIDTH_SMALL = 8;
+
+				static private int SPACING_LINE_TO_BORDER = 16;
+
+				private Color linesColor;
+
+				private Font font;
+
+				private RCAxisLabelVSide labelSide;
+
+				public RCAxisLabelVControl () {
+				// Required for Windows Form Designer support.
+						try {
+								InitializeComponent ();
+
+
+								// Rebuild is suppressed while the defaults are set, so each setter
+								// does not clear and recreate the labels on a partly set up
+								// control; labels are first built on Load.
+								allowRebuild = false;
+								Minimum = -100;
+								Maximum = 100;
+								MarkerSpacing = 10;
+								LinesColor = Color.Black;
+								NumberOfSmallMarkers = 4;
+
+								allowRebuild = true;
+						} catch {
+								// Releases what InitializeComponent already set up before passing
+								// the exception on.
+								base.Dispose (true);
+								throw;
+						}
+				}
+
+				/// <summary>
+				/// Clean up any resources being used.
+				/// </summary>
+				protected override void Dispose (bool disposing)
+				{
+						if (disposing) {
+								try {
+										DynamicDispose ();
+								} finally {
+										base.Dispose (true);
+								}
+						}
+						else
+								base.Dispose (false);
+				}
+
+				private void DynamicDispose () {
+						if (components != null) {
+								components.Dispose ();
+						}
+
+				}
+
+
+
+				public int NumberOfSmallMarkers {
+						get { return numberOfSmallMarkers; }
+						set {
+								// Negative counts are ignored and keep the previous value.
+								if (value >= 0) {
+										numberOfSmallMarkers = value;
+										// Only the tick marks depend on this value, so a repaint
+										// is enough and the labels are not rebuilt.
+										this.Invalidate ();
+								}
+						}
+				}
+
+				public float Minimum {
+						get { return minimum; }
+						set {
+								minimum = value;
+
+
+								Rebuild ();
+								this.Invalidate ();
+						}
+				}
+
+				public float Maximum {
+						get { return maximum; }
+						set {
+								maximum = value;
+
+								Rebuild ();
+								this.Invalidate ();
+						}
+				}
+
+				public float MarkerSpacing {
+						get { return markerSpacing; }
+						set {
+								markerSpacing = value;
+
+								Rebuild ();
+								this.Invalidate ();
+						}
+				}
+
+
+				public float MinimumValueDrawn {
+						get { return minimumValueDrawn; }
+				}
+
+				public Color LinesColor {
+						get { return linesColor; }
+						set {
+								linesColor = value;
+								this.Invalidate ();
+						}
+				}
+
+				public Font LabelFont {
+						get { return font; }
+						set {
+								font = value;
+								Rebuild ();
+								this.Invalidate ();
+						}
+				}
+
+				public RCAxisLabelVSide Side {
+						get { return labelSide; }
+						set {
+								labelSide = value;
+								Rebuild ();
+								this.Invalidate ();
+						}
+				}
+
+
+
+				private float GetHeightForValue (float _value) {
+						// Maps a value linearly to a distance up from the bottom: Minimum gives 0
+						// and Maximum gives Height. Example: Height 400, range -100..100, value 0
+						// gives 200. Equal Minimum and Maximum divide by zero.
+						return (float)((float)this.Height / ((double)maximum - minimum) * ((double)_value - minimum));
+				}
+
+				private int GetLabelHeight () {
+						// A throwaway label measures the font's line height with sample digits.
+						Label s = new Label ();
+						s.AutoSize = true;
+						s.Font = font;
+						s.Text = "123";
+						return s.PreferredHeight;
+				}
+
+				private int CreateLabels () {
+						float s;
+						int returnVal = 0;
+						Rectangle debounds = new Rectangle (0, 0, Width, Height);
+
+						Label e;
+
+						if (markerSpacing == 0)
+								return returnVal;
+
+						if (markerSpacing > 0)
+								s = minimum;
+						else
+								s = maximum;
+
+						// Truncates toward zero to snap to a multiple of the spacing, then steps
+						// one spacing back inside [Minimum, Maximum] if the snap left the range.
+						// Example: Minimum -95, spacing 10 gives -90; Minimum 95 gives 90.
+						s = (float)((int)(s / markerSpacing) * markerSpacing);
+						if (s < minimum)
+								s = markerSpacing + s;
+						else if (s > maximum)
+								s = s - markerSpacing;
+
+						minimumValueDrawn = s;
+
+						AnchorStyles anchorStyle = AnchorStyles.Left;
+						if (labelSide != RCAxisLabelVSide.LEFT)
+								anchorStyle = AnchorStyles.Right;
+
+						if (s <= maximum) {
+								while (s >= minimum) {
+										e = new Label ();
+										e.AutoSize = true;
+										e.Font = font;
+										e.Anchor = anchorStyle;
+										if (labelSide == RCAxisLabelVSide.LEFT)
+												e.TextAlign = ContentAlignment.MiddleRight;
+										else
+												e.TextAlign = ContentAlignment.MiddleLeft;
+
+
+										e.Text = Convert.ToString (s);
+										int labelPos;
+
+										if (labelSide == RCAxisLabelVSide.LEFT)
+												labelPos = this.Width - SPACING_LABEL_TO_LINE - SPACING_LINE_TO_BORDER - e.PreferredWidth;
+										else
+												labelPos = SPACING_LINE_TO_BORDER + SPACING_LABEL_TO_LINE;
+
+										int labelHeight = 0;
+										labelHeight = e.PreferredHeight / 2;
+										// Subtracts half the label height so the text is centred
+										// on its tick, not hanging below it.
+										double actualTop = (float)(this.Height - labelHeight);
+
+										float height = (float)(actualTop - GetHeightForValue (s));
+										int ht = (int)height;
+										int lp = (int)labelPos;
+										Point pnt = new Point (lp, ht);
+										e.Location = pnt;
+										Rectangle rect = new Rectangle (lp, ht, e.PreferredWidth, e.PreferredHeight);
+										// Labels that would fall partly outside the control are
+										// skipped and do not count toward the widest width.
+										if (debounds.Contains (rect)) {
+												this.Controls.Add (e);
+												if (returnVal < e.Width)
+														returnVal = e.Width;
+										}
+
+										// For a negative spacing the value falls each step, so the
+										// loop ends through the while condition rather than the
+										// break.
+										s = markerSpacing + s;
+										if (s > maximum)
+												break;
+								}
+						}
+						return returnVal;
+				}
+
+				private void PaintLines (Graphics g) {
+						float fm;
+						float mm;
+						int a;
+						Pen p = new Pen (linesColor);
+						float sl1, sl4, sr1, sr4;
+
+						// Zero small markers gives an infinite spacing here, but the inner loop
+						// then runs no times, so nothing uses it.
+						float smallMarkerSpacing = (float)(markerSpacing / (float)numberOfSmallMarkers);
+
+
+						// The axis line always sits SPACING_LINE_TO_BORDER from the right edge,
+						// whatever the label side.
+						mm = this.Width - SPACING_LINE_TO_BORDER;
+						g.DrawLine (p, mm, 0, mm, Height);
+						if (markerSpacing == 0)
+								return;
+						if (markerSpacing > 0)
+								fm = minimum;
+						else
+								fm = maximum;
+
+
+						// Starts one spacing below the snapped value so small ticks also fill the
+						// gap under the first large tick. Example: Minimum -100, spacing 10 starts
+						// at -110, drawn below the bottom edge.
+						fm = (float)((int)(fm / markerSpacing) * markerSpacing) - markerSpacing;
+						float currentHeight;
+						currentHeight = Height;
+
+						if (fm <= maximum) {
+								sr1 = mm + LINE_WIDTH_LARGE / 2;
+								sl1 = mm - LINE_WIDTH_LARGE / 2;
+								do {
+										float height = (float)(currentHeight - GetHeightForValue (fm));
+										g.DrawLine (p, sl1, height, sr1, height);
+
+
+										for (a = 1; a < numberOfSmallMarkers + 1; a++) {
+												sr4 = mm + LINE_WIDTH_SMALL / 2;
+												sl4 = mm - LINE_WIDTH_SMALL / 2;
+												height = (float)(currentHeight - GetHeightForValue ((float)(a * smallMarkerSpacing + fm)));
+												g.DrawLine (p, sl4, height, sr4, height);
+										}
+
+										fm = markerSpacing + fm;
+								} while (fm <= maximum);
+						}
+
+				}
+
+
+				private void Rebuild () {
+						if (allowRebuild) {
+								//Clear all
+								this.Controls.Clear ();
+								//Recreate
+								CreateLabels ();
+						}
+				}
+
+				private void InitializeComponent ()
+				{
+						this.SuspendLayout ();
+						//
+						// RCAxisLabelVControl
+						//
+						this.AutoScaleDimensions = new System.Drawing.SizeF (6F, 13F);
+						this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+						this.Name = "RCAxisLabelVControl";
+						this.Size = new System.Drawing.Size (358, 489);
+						this.Load += new System.EventHandler(this.RCAxisLabelVControl_Load);
+						this.Resize += new System.EventHandler(this.RCAxisLabelVControl_Resize);
+						this.Paint += new System.Windows.Forms.PaintEventHandler (this.RCAxisLabelVControl_Paint);
+						this.ResumeLayout (false);
+				
+				}
+
+				private void RCAxisLabelVControl_Load (object sender, System.EventArgs e) {
+						// The result is kept only here; Rebuild discards the width CreateLabels
+						// returns.
+						widestLabel = CreateLabels ();
+				}
+
+				private void RCAxisLabelVControl_Paint (object sender, System.Windows.Forms.PaintEventArgs e) {
+						PaintLines (e.Graphics);
+				}
+
+				// Control specific event handlers
+    
+				private void RCAxisLabelVControl_Resize (object sender, System.EventArgs e) {
+						// Label positions depend on Height and Width, so they are recreated on
+						// every resize.
+						Rebuild ();
+						this.Invalidate ();
+				}
+
+		}
+}

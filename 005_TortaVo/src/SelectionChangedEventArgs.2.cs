@@ -1,0 +1,14 @@
+using System;
+
+namespace TortaVo
+{
+    public class SelectionChangedEventArgs : EventArgs
+    {
+        public readonly int selectionCount;
+
+        public SelectionChangedEventArgs(int selectionCount)
+        {
+            this.selectionCount = selectionCount;
+        }
+    }
+}
