@@ -96,6 +96,7 @@ namespace Galnetia
         /// Static, so every Connection instance shares this counter.
         /// </summary>
         private static int bytesReceivedInConfigurationCapture;
+        private int openingsCount;
 
         private void InitializeAll()
         {
@@ -209,6 +210,31 @@ namespace Galnetia
             serialPort.BaudRate = baudRate;
             serialPort.PortName = portName;
             serialPort.Open();            
+            // Mono's SerialPort never raises DataReceived, so under Mono a background thread hands
+            // waiting bytes to the handler while this opening of the port lasts.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                int _opening = ++openingsCount;
+                Thread _reader = new Thread(delegate()
+                {
+                    while (serialPort.IsOpen && _opening == openingsCount)
+                    {
+                        try
+                        {
+                            if (serialPort.BytesToRead > 0)
+                            {
+                                SerialPortDataReceivedEH(serialPort, null);
+                            }
+                        }
+                        catch (Exception e)
+                        {
+                        }
+                        Thread.Sleep(2);
+                    }
+                });
+                _reader.IsBackground = true;
+                _reader.Start();
+            }
         }
         ///////////////////////////////////////////////////////////////////////////
         public void Close()

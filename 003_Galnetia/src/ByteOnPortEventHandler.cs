@@ -1,0 +1,6 @@
+using System;
+
+namespace Galnetia
+{
+    public delegate void ByteOnPortEventHandler(object sender, ByteOnPortEventArgs e);
+}

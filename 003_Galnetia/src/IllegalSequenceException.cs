@@ -1,0 +1,11 @@
+using System;
+
+namespace Galnetia
+{
+    public class IllegalSequenceException : Exception
+    {
+        public IllegalSequenceException(string _message) : base(_message)
+        {
+        }
+    }
+}

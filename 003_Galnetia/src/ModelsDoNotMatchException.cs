@@ -1,0 +1,11 @@
+using System;
+
+namespace Galnetia
+{
+    public class ModelsDoNotMatchException : Exception
+    {
+        public ModelsDoNotMatchException(string _message) : base(_message)
+        {
+        }
+    }
+}

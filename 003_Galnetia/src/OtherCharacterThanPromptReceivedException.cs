@@ -1,0 +1,11 @@
+using System;
+
+namespace Galnetia
+{
+    public class OtherCharacterThanPromptReceivedException : Exception
+    {
+        public OtherCharacterThanPromptReceivedException()
+        {
+        }
+    }
+}

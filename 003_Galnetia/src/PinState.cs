@@ -1,0 +1,10 @@
+using System;
+
+namespace Galnetia
+{
+    public enum PinState
+    {
+        LOW,
+        HIGH
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Galnetia
+{
+    public class WaitingInterruptedException : Exception
+    {
+        public WaitingInterruptedException()
+        {
+        }
+    }
+}
