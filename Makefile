@@ -5,17 +5,40 @@ FORMS = -r:System.dll -r:System.Drawing.dll -r:System.Windows.Forms.dll
 
 GALNETIA_SRC = $(wildcard 001_Galnetia/src/*.cs 002_Galnetia/src/*.cs 003_Galnetia/src/*.cs 006_Galnetia/src/*.cs 007_Galnetia/src/*.cs)
 TESTS_SRC = $(wildcard tests/*.cs)
+WELREVIA_SRC = $(shell find 004_WelreVia -name '*.cs')
+RCSPECTRAN_SRC = $(shell find 008_RCSpectrAn -name '*.cs')
+PLACEHOLDERS = resources/placeholder.png resources/placeholder.ico
 
-all: bin/Galnetia.dll bin/rtsline.so modules
+all: bin/Galnetia.dll bin/WelreVia.exe bin/RCSpectrAn.exe bin/rtsline.so modules
 
 bin:
 	mkdir -p bin
 
-bin/RCDialogBox.MyResx.resources: 006_Galnetia/src/MyResx.resx resources/placeholder.png | bin
+bin/RCDialogBox.MyResx.resources: 006_Galnetia/src/MyResx.resx $(PLACEHOLDERS) | bin
 	resgen $< $@
 
 bin/Galnetia.dll: $(GALNETIA_SRC) bin/RCDialogBox.MyResx.resources
-	$(MCS) $(MCSFLAGS) -target:library -out:$@ $(FORMS) -resource:bin/RCDialogBox.MyResx.resources,RCDialogBox.MyResx $(GALNETIA_SRC)
+	$(MCS) $(MCSFLAGS) -target:library -out:$@ $(FORMS) -resource:bin/RCDialogBox.MyResx.resources,RCDialogBox.MyResx.resources $(GALNETIA_SRC)
+
+bin/WelreVia.Form1.resources: 004_WelreVia/src/WelreVia/Form1.resx $(PLACEHOLDERS) | bin
+	resgen $< $@
+
+bin/WelreVia.MyResources.resources: 004_WelreVia/src/MyResources.resx | bin
+	resgen $< $@
+
+bin/WelreVia.exe: $(WELREVIA_SRC) bin/Galnetia.dll bin/WelreVia.Form1.resources bin/WelreVia.MyResources.resources
+	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll -r:Microsoft.VisualC.dll \
+		-resource:bin/WelreVia.Form1.resources,WelreVia.Form1.resources -resource:bin/WelreVia.MyResources.resources,WelreVia.MyResources.resources $(WELREVIA_SRC)
+
+bin/RCSpectrAn.Form1.resources: 008_RCSpectrAn/src/Form1.resx $(PLACEHOLDERS) | bin
+	resgen $< $@
+
+bin/RCSpectrAn.MyResources.resources: 008_RCSpectrAn/src/MyResources.resx | bin
+	resgen $< $@
+
+bin/RCSpectrAn.exe: $(RCSPECTRAN_SRC) bin/Galnetia.dll bin/RCSpectrAn.Form1.resources bin/RCSpectrAn.MyResources.resources
+	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll \
+		-resource:bin/RCSpectrAn.Form1.resources,RCSpectrAn.Form1.resources -resource:bin/RCSpectrAn.MyResources.resources,RCSpectrAn.MyResources.resources $(RCSPECTRAN_SRC)
 
 modules: | bin
 	mkdir -p bin/Modules

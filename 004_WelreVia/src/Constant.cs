@@ -93,7 +93,7 @@ class Constant
     /// These are relative paths, resolved against the process's current directory rather than the
     /// executable's folder.
     /// </summary>
-    public static string PATH_DIR_MODULE_DATA = "Modules\\";
+    public static string PATH_DIR_MODULE_DATA = "Modules/";
     public static string PATH_POSTFIX_MODULE_DATA = ".rmd";
 
     // BEGIN Keys

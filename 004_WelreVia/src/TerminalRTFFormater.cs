@@ -4,19 +4,6 @@ using System.Collections.Generic;
 using Galnetia;
 
 /*
-    TerminalRTFTextFormat determines group, to which the pack of bytes
-    belongs. This information is used especially when displaying bytes
-    in the terminal(and then higlighting them accordingly with the type)
-*/
-public enum TerminalRTFTextFormat
-{
-    NULL,               // NULL state can be used as a not-initialized type
-    RECEIVED,           // All data sent form module to PC
-    SEND,               // All data sent from PC to module
-    SEND_APOSTROPHE     // Data sent from PC to module as apostrophed [] numbers
-}
-
-/*
     Wraps together string and type of data bytes represent
 */
 public class TerminalRTFText

@@ -18,9 +18,9 @@ namespace RCSpectrAn {
 	/// Layer indices into the bar graph. Peak-hold is layer 0, so it lies beneath the main bars and
 	/// the average.
 	/// </summary>
-	public static int			LAYER_INDEX_MAIN_BARS	= 1;
-	public static int			LAYER_INDEX_AVERAGE	= 2;
-	public static int			LAYER_INDEX_PEAKHOLD	= 0;
+	public static int			MAIN_BARS_LAYER	= 1;
+	public static int			AVERAGE_LAYER	= 2;
+	public static int			PEAKHOLD_LAYER	= 0;
 	public static int			LAYER_TOTAL_NUMBER		= 3;
 	/// <summary>
 	/// Alpha 128 makes the bars half transparent, so the layers under them stay visible.
@@ -48,7 +48,7 @@ namespace RCSpectrAn {
 	public static string		SEQ_WAIT_AFTER_S			= "#.\n#>\n";
 	public static string		SEQ_SEND_S					= "aS";
 
-	public static string		PATH_MODULE_DATA_FILES		= @"Modules\";
+	public static string		PATH_MODULE_DATA_FILES		= "Modules/";
 	public static string		PATH_APPSETTINGS			= @"RC232SA.set";
 	
 	public static string		PATH_MODULE_DATA_FILES_EXT	= ".rmd";

@@ -4,6 +4,7 @@ namespace RCSpectrAn
 	using System.Drawing;
 	using System.Windows.Forms;
 	using Galnetia;
+	using RCSpectrAn.AppHost;
 	
 	public class Form1 : System.Windows.Forms.Form
 	{
@@ -182,7 +183,7 @@ namespace RCSpectrAn
 			this.rcAxisLabelV_bargraph_left.Minimum = -122;
 			this.rcAxisLabelV_bargraph_left.Name = "rcAxisLabelV_bargraph_left";
 			this.rcAxisLabelV_bargraph_left.NumberOfSmallMarkers = 5;
-			this.rcAxisLabelV_bargraph_left.Side = RCAxisLabelVSide.left;
+			this.rcAxisLabelV_bargraph_left.Side = RCAxisLabelVSide.LEFT;
 			this.rcAxisLabelV_bargraph_left.Size = new System.Drawing.Size(50, 357);
 			this.rcAxisLabelV_bargraph_left.TabIndex = 4;
 			// 
@@ -760,7 +761,7 @@ namespace RCSpectrAn
             rcBarGraph.set_ColorBorder(Constant.AVERAGE_LAYER, Constant.AVERAGE_COLOR);
             rcBarGraph.set_RelativeBarWidth(Constant.AVERAGE_LAYER, 99);
 			rcBarGraph.MarkerHeight = 2;
-            rcBarGraph.set_BarStyle(Constant.PEAKHOLD_LAYER, DravaRiaBarStyle.centerLine);
+            rcBarGraph[Constant.PEAKHOLD_LAYER] = DravaRiaBarStyle.MARKER;
             rcBarGraph.set_ColorFill(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
             rcBarGraph.set_ColorBorder(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
             rcBarGraph.set_RelativeBarWidth(Constant.PEAKHOLD_LAYER, 80);
@@ -796,7 +797,7 @@ namespace RCSpectrAn
             rcBarGraph.set_ColorBorder(Constant.AVERAGE_LAYER, Constant.AVERAGE_COLOR);
             rcBarGraph.set_RelativeBarWidth(Constant.AVERAGE_LAYER, 99);
 			rcBarGraph.MarkerHeight = 2;
-            rcBarGraph.set_BarStyle(Constant.PEAKHOLD_LAYER, DravaRiaBarStyle.centerLine);
+            rcBarGraph[Constant.PEAKHOLD_LAYER] = DravaRiaBarStyle.MARKER;
             rcBarGraph.set_ColorFill(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
             rcBarGraph.set_ColorBorder(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
             rcBarGraph.set_RelativeBarWidth(Constant.PEAKHOLD_LAYER, 80);
@@ -984,7 +985,7 @@ namespace RCSpectrAn
 		
 		private void button_connect_Click(System.Object sender, System.EventArgs e)
 		{
-			RCDialogBoxControl dlg = new RCDialogBoxControl(Constant.DIALOG_PROMPT_WAITING, "", RCDialogBoxButtons.none, RCDialogBoxIcon.WAIT, true);
+			RCDialogBoxControl dlg = new RCDialogBoxControl(Constant.DIALOG_PROMPT_WAITING, "", RCDialogBoxButtons.NONE, RCDialogBoxIcon.MODULE_PROMPT, true);
 			formInfo.Visible = false;
 			Misc.flagRSSIThreadWait = false;
 			
@@ -1239,7 +1240,7 @@ namespace RCSpectrAn
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
 			if (Misc.connection.LockRTSLine == false)
 			{
-				Misc.connection.RTSPinState = PinState.SET;
+				Misc.connection.RTSPinState = PinState.HIGH;
 				Misc.connection.LockRTSLine = true;
 				this.toolStripButton_lockRTS.Image = ((System.Drawing.Image) (resources.GetObject("pictureBox_dummy_rtsLocked.Image")));
 			}
@@ -1412,10 +1413,10 @@ namespace RCSpectrAn
 		
 		private void CursorPositionChangedEH(object sender, OnCursorChangedEventArgs e)
 		{
-			formInfo.CurrentValue = e.get_Value(Constant.MAIN_BARS_LAYER);
-			formInfo.AverageValue = e.get_Value(Constant.AVERAGE_LAYER);
-			formInfo.PeakholdValue = e.get_Value(Constant.PEAKHOLD_LAYER);
-			formInfo.SelectedChannelNumber = e.CursorBarIndex + 1;
+			formInfo.CurrentValue = e.m_value[Constant.MAIN_BARS_LAYER, e.m_barIndex];
+			formInfo.AverageValue = e.m_value[Constant.AVERAGE_LAYER, e.m_barIndex];
+			formInfo.PeakholdValue = e.m_value[Constant.PEAKHOLD_LAYER, e.m_barIndex];
+			formInfo.SelectedChannelNumber = e.m_barIndex + 1;
 			this.Invoke(new FormInfo.UpdateUIDelegate(formInfo.UpdateUI));
 		}
 		

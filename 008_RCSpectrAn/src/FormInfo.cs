@@ -2,13 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Communication;
-using LicenceSplash;
-using MultiBarGraph;
-using AboutBox;
-using RCAxisLabelV;
-using RCAxisLabelH;
-using DialogBox;
 
 namespace RCSpectrAn {
 	/// <summary>

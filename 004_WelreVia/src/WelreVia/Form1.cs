@@ -1409,6 +1409,7 @@ namespace WelreVia
 				ToolStripMenuItem item = new ToolStripMenuItem();
 				item.Text = availableModels[i];
 				item.Click += new EventHandler(this.ToolStripMenuItem_ClickEH_LoadDefaults);
+				this.loadDefaultsToolStripMenuItem.DropDownItems.Add(item);
 			}
 			this.textBox_channel_v.MouseEnter += new EventHandler(this.textBox_MouseEnter_showHintInToolStripEH);
 			this.textBox_did_v.MouseEnter += new EventHandler(this.textBox_MouseEnter_showHintInToolStripEH);
@@ -1615,7 +1616,7 @@ namespace WelreVia
 		 * Puts the module into configuration mode and enables the configuration controls.
 		 */
 		private void button_mode_config_Click(System.Object sender, System.EventArgs e){
-			RCDialogBoxControl dial = new RCDialogBoxControl(Constant.DIALOG_PROMPT, "", RCDialogBoxButtons.None, RCDialogBoxIcon.information, true);
+			RCDialogBoxControl dial = new RCDialogBoxControl(Constant.DIALOG_PROMPT, "", RCDialogBoxButtons.NONE, RCDialogBoxIcon.MODULE_PROMPT, true);
 			Exception thrownException = null;
 			// The dialog is modeless, so this method can go on talking to the module; the finally
 			// closes it on every path.
@@ -2355,6 +2356,112 @@ namespace WelreVia
 			}
 		}
 
+		/// <summary>
+		/// A dropped '*.rcc' file is loaded in configuration mode as File > Load Configuration
+		/// does, and sent to the module when the user agrees. In terminal mode the dropped file is
+		/// sent, parsed or as it is.
+		/// </summary>
+		private void Form1_DragDrop(System.Object sender, System.Windows.Forms.DragEventArgs e) {
+			string _filePath = ((string[])e.Data.GetData(DataFormats.FileDrop))[0];
+			RCDialogBoxControl dial;
+			try{
+				if(this.toolStripButtonTerminalMode.Enabled == true){
+					this.LoadConfigurationWithModelChecking(_filePath);
+					this.FillControlsFromConfiguration(Misc.configMemWork);
+					dial = new RCDialogBoxControl(Constant.DIALOG_DROP_SEND, "", RCDialogBoxButtons.YES_NO, RCDialogBoxIcon.MODULE_QUESTION, false);
+					dial.ShowDialog(this);
+					if(dial.ButtonPressed == RCDialogBoxButtonPressed.YES){
+						this.button_nonv_save_Click(this, new System.EventArgs());
+					}
+				}
+				else{
+					dial = new RCDialogBoxControl(Constant.DIALOG_PLAIN_OR_PARSE, "", RCDialogBoxButtons.SHOULD_PARSE, RCDialogBoxIcon.MODULE_QUESTION, false);
+					dial.ShowDialog(this);
+					this.InterfaceEnabler(InterfaceEnablerVariants.SEND_BYTES_START);
+					try{
+						if(dial.ButtonPressed == RCDialogBoxButtonPressed.PARSE){
+							Misc.connection.Sequence(Galnetia.Parser.Parse(File.ReadAllText(_filePath)));
+						}
+						else if(dial.ButtonPressed == RCDialogBoxButtonPressed.DONT_PARSE){
+							foreach(byte _byte in File.ReadAllBytes(_filePath)){
+								Misc.connection.WriteByteToPort(_byte);
+							}
+						}
+					}
+					finally{
+						this.InterfaceEnabler(InterfaceEnablerVariants.SEND_BYTES_END);
+					}
+				}
+			}
+			catch(Exception exc){
+				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_LOAD_FILE + "\n\n" + exc.Message);
+			}
+		}
+
+		/// <summary>
+		/// Every byte the connection sends or receives goes to the terminal formatter, which
+		/// timer_teminal_Tick then shows.
+		/// </summary>
+		private void ByteOnPortEH(object sender, ByteOnPortEventArgs e){
+			if(e.Direction == ByteOnPortDirection.SENT){
+				TerminalRTFFormater.ProcessNewByteToDisplay(e.Byte, TerminalRTFTextFormat.SENT);
+			}
+			else{
+				TerminalRTFFormater.ProcessNewByteToDisplay(e.Byte, TerminalRTFTextFormat.RECEIVED);
+			}
+		}
+
+		/// <summary>
+		/// Baud-rate autodetection: opens the port at each rate of the baud box in turn and tries
+		/// a dummy sequence, in configuration mode entered with the CONFIG button or the RTS line.
+		/// The first rate that answers goes into the baud box.
+		/// </summary>
+		private void button_detect_baud_Click(System.Object sender, System.EventArgs e){
+			RCDialogBoxControl choice = new RCDialogBoxControl(Constant.DIALOG_BAUD_CHOICE, "", RCDialogBoxButtons.BAUD_AUTODETECTION, RCDialogBoxIcon.MODULE_QUESTION, false);
+			choice.ShowDialog(this);
+			if(choice.ButtonPressed != RCDialogBoxButtonPressed.CONFIG_BUTTON_PRESSED && choice.ButtonPressed != RCDialogBoxButtonPressed.USE_RTS_LINE){
+				return;
+			}
+			String _detectedBaud = null;
+			RCDialogBoxControl dial = new RCDialogBoxControl(Constant.DIALOG_BAUD_TRY, "", RCDialogBoxButtons.NONE, RCDialogBoxIcon.MODULE_PROMPT, true);
+			this.InterfaceEnabler(InterfaceEnablerVariants.AUTODETECTION_START);
+			dial.Show(this);
+			try{
+				Misc.connection.PortName = this.toolStripComboBoxPortName.Text;
+				foreach(object _baud in this.toolStripComboBoxBaudRate.Items){
+					Misc.connection.BaudRate = Convert.ToInt32(_baud);
+					Misc.connection.Open();
+					try{
+						if(choice.ButtonPressed == RCDialogBoxButtonPressed.USE_RTS_LINE){
+							Misc.connection.SeqGoToConfigurationMode(Constant.TIMEOUT_BAUD_AUTODETECTION_RTS_LOW);
+						}
+						Misc.connection.Sequence(Constant.SEQ_DUMMY, Constant.TIMEOUT_BAUD_AUTODETECTION_PROMPT);
+						_detectedBaud = Convert.ToString(_baud);
+						break;
+					}
+					catch(WaitingForByteTimeoutException){}
+					finally{
+						Misc.connection.Reset();
+						System.Threading.Thread.Sleep(Constant.TIMEOUT_BAUD_AUTODETECTION_RESET);
+						Misc.connection.Close();
+					}
+				}
+			}
+			catch(Exception exc){
+				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_CONNECT + "\n\n" + exc.Message);
+			}
+			finally{
+				dial.Close();
+				this.InterfaceEnabler(InterfaceEnablerVariants.AUTODETECTION_END);
+			}
+			if(_detectedBaud != null){
+				this.toolStripComboBoxBaudRate.Text = _detectedBaud;
+			}
+			else{
+				RCDialogBoxControl.ShowError(this, Constant.MSG_NO_BAUD_DETECTED);
+			}
+		}
+
 		private void textBox_Enter_showHintInToolStripEH(System.Object sender, System.EventArgs e) {
 			TextBox _textBox = (TextBox)(sender);
 			this.textBox_MouseEnter_showHintInToolStripEH(sender, e);
@@ -2588,11 +2695,11 @@ namespace WelreVia
 		private void LoadDefaultConfiguration(string _modelName){
 			Galnetia.ConfigurationMemory newConf = new Galnetia.ConfigurationMemory();
 			// Nothing is sent unless the user confirms with OK.
-			RCDialogBoxControl dial1 = new RCDialogBoxControl(Constant.DIALOG_LOADING_DEFAULTS_WARNING_1 + _modelName + Constant.DIALOG_LOADING_DEFAULTS_WARNING_2, "", RCDialogBoxButtons.OKNO, RCDialogBoxIcon.question, false);
+			RCDialogBoxControl dial1 = new RCDialogBoxControl(Constant.DIALOG_LOADING_DEFAULTS_WARNING_1 + _modelName + Constant.DIALOG_LOADING_DEFAULTS_WARNING_2, "", RCDialogBoxButtons.OK_CANCEL, RCDialogBoxIcon.MODULE_QUESTION, false);
 			dial1.ShowDialog(this);
 			if(dial1.ButtonPressed == Galnetia.RCDialogBoxButtonPressed.OK){
 				this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_SAVE_TO_MODULE_START);
-				RCDialogBoxControl dialog = new RCDialogBoxControl(Constant.DIALOG_LOADING_DEFAULTS_INFO + _modelName + "\n\n", "", RCDialogBoxButtons.None, RCDialogBoxIcon.None, true);
+				RCDialogBoxControl dialog = new RCDialogBoxControl(Constant.DIALOG_LOADING_DEFAULTS_INFO + _modelName + "\n\n", "", RCDialogBoxButtons.NONE, RCDialogBoxIcon.MODULE, true);
 				dialog.Show(this);
 				// The form stays disabled while the defaults are written. The finally enables it,
 				// closes the dialog and re-enables the controls even when an exception leaves the
@@ -2695,16 +2802,16 @@ namespace WelreVia
 				// The confirmation is asked once per process because the flag is static. Only a
 				// Yes clears it, so after a No the next timed run asks again.
 				if(askUserNextTestmodeRun == true){
-					RCDialogBoxControl d1 = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_SPLASH, "", RCDialogBoxButtons.YesNo, RCDialogBoxIcon.question, false);
+					RCDialogBoxControl d1 = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_SPLASH, "", RCDialogBoxButtons.YES_NO, RCDialogBoxIcon.MODULE_QUESTION, false);
 					d1.ShowDialog(this);
-					if(d1.ButtonPressed != RCDialogBoxButtonPressed.Yes){
+					if(d1.ButtonPressed != RCDialogBoxButtonPressed.YES){
 						this.Enabled = true;
 						return;
 					}
 					askUserNextTestmodeRun = false;
 				}
 				this.Enabled = false;
-				d = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_WAIT, "", RCDialogBoxButtons.OK, RCDialogBoxIcon.None, true);
+				d = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_WAIT, "", RCDialogBoxButtons.OK, RCDialogBoxIcon.MODULE, true);
 				d.Show(this);
 				Misc.currentTestmode = _testmode;
 				if(Misc.currentTestmode != null){
