@@ -7,9 +7,10 @@ GALNETIA_SRC = $(wildcard 001_Galnetia/src/*.cs 002_Galnetia/src/*.cs 003_Galnet
 TESTS_SRC = $(wildcard tests/*.cs)
 WELREVIA_SRC = $(shell find 004_WelreVia -name '*.cs')
 RCSPECTRAN_SRC = $(shell find 008_RCSpectrAn -name '*.cs')
+TORTAVO_SRC = $(shell find 005_TortaVo -name '*.cs')
 PLACEHOLDERS = resources/placeholder.png resources/placeholder.ico
 
-all: bin/Galnetia.dll bin/WelreVia.exe bin/RCSpectrAn.exe bin/rtsline.so modules
+all: bin/Galnetia.dll bin/WelreVia.exe bin/RCSpectrAn.exe bin/TortaVo.exe bin/rtsline.so modules
 
 bin:
 	mkdir -p bin
@@ -39,6 +40,13 @@ bin/RCSpectrAn.MyResources.resources: 008_RCSpectrAn/src/MyResources.resx | bin
 bin/RCSpectrAn.exe: $(RCSPECTRAN_SRC) bin/Galnetia.dll bin/RCSpectrAn.Form1.resources bin/RCSpectrAn.MyResources.resources
 	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll \
 		-resource:bin/RCSpectrAn.Form1.resources,RCSpectrAn.Form1.resources -resource:bin/RCSpectrAn.MyResources.resources,RCSpectrAn.MyResources.resources $(RCSPECTRAN_SRC)
+
+bin/TortaVo.Properties.Resources.resources: 005_TortaVo/src/Properties/Resources.resx $(PLACEHOLDERS) | bin
+	resgen $< $@
+
+bin/TortaVo.exe: $(TORTAVO_SRC) bin/Galnetia.dll bin/TortaVo.Properties.Resources.resources
+	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll -r:Microsoft.VisualBasic.dll \
+		-resource:bin/TortaVo.Properties.Resources.resources,TortaVo.Properties.Resources.resources $(TORTAVO_SRC)
 
 modules: | bin
 	mkdir -p bin/Modules

@@ -95,11 +95,11 @@ namespace TortaVo
 
         /// <summary>
         /// Resolved once from the first command-line argument, so the folder follows the executable
-        /// rather than the working directory. The trailing backslash lets callers append a file
+        /// rather than the working directory. The trailing slash lets callers append a file
         /// name directly.
         /// </summary>
         public static readonly string PathDirectoryWithModuleData = 
-            (new System.IO.FileInfo(Environment.GetCommandLineArgs()[0]).DirectoryName) + "\\Modules\\";
+            (new System.IO.FileInfo(Environment.GetCommandLineArgs()[0]).DirectoryName) + "/Modules/";
         
 
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 
 namespace TortaVo
 {
-    public class IncrementUIDEventArgs : EventArgs
+    public partial class IncrementUIDEventArgs : EventArgs
     {
         public readonly UInt32 PreviousUID;
         public readonly UInt32 NewUID;

@@ -7,7 +7,7 @@ namespace TortaVo
     /// always using selection, so the increment address function should
     /// only operate on one unit at a time (as multiple selction is not yet possible).
     /// </summary>
-    public class IncrementUIDEventArgs
+    public partial class IncrementUIDEventArgs
     {
         private ModuleChunk localSelectedItem;
         public ModuleChunk SelectedItem

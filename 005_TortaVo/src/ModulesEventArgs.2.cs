@@ -3,7 +3,7 @@ using Galnetia;
 
 namespace TortaVo
 {
-    public class ModulesEventArgs : EventArgs
+    public partial class ModulesEventArgs : EventArgs
     {
         public readonly ModuleChunk[] Modules;
 

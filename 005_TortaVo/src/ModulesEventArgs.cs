@@ -1,6 +1,6 @@
 namespace TortaVo
 {
-    public class ModulesEventArgs
+    public partial class ModulesEventArgs
     {
         private ModuleChunk module;
 

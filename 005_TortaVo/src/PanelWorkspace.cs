@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Collections;
 using System.Threading;
-using RCCommunication;
 
 namespace TortaVo
 {

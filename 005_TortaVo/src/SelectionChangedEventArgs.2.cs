@@ -2,7 +2,7 @@ using System;
 
 namespace TortaVo
 {
-    public class SelectionChangedEventArgs : EventArgs
+    public partial class SelectionChangedEventArgs : EventArgs
     {
         public readonly int selectionCount;
 

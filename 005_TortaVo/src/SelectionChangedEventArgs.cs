@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace TortaVo
 {
-    public class SelectionChangedEventArgs
+    public partial class SelectionChangedEventArgs
     {
         private Control[] localSelectedItems;
         public Control[] SelectedItems

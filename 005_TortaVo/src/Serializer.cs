@@ -110,6 +110,7 @@ namespace TortaVo
         /// <exception cref="T:System.Security.SecurityException">The caller does not have the required permission. </exception>
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {            
+            info.AddValue("moduleChunks", moduleChunks);
             info.AddValue("customChunks", customChunks);
         }
     }
