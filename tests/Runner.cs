@@ -15,6 +15,7 @@ static class Runner
             if (!type.Name.EndsWith("Tests")) continue;
             foreach (MethodInfo test in type.GetMethods(BindingFlags.Public | BindingFlags.Static))
             {
+                if (test.GetParameters().Length > 0) continue;
                 try
                 {
                     test.Invoke(null, null);

@@ -7,7 +7,9 @@ Opens a pseudo-terminal, links it at LINK and answers on it as a plain RC232 mod
 its 128 memory cells start with the "M n DEF" values of the module data file RMD.
 Configuration mode is entered when RTS is asserted (the file LINK.rts, written by
 rtsline.c, reads 1) or when a line arrives on standard input (the CONFIG button).
-In normal mode every radio data byte is echoed back, as a remote module would answer.
+In normal mode every radio data byte is echoed back, as a remote module would answer,
+after the radio's round trip; an answer still on its way when the module enters
+configuration mode is dropped.
 """
 import os, random, re, select, sys, time, tty
 
@@ -15,6 +17,7 @@ PROMPT = b">"
 # Simulated spectrum: signal strength in dBm of a few busy channels over a noise floor.
 NOISE_FLOOR = -112.0
 STRONG_CHANNELS = {2: -58.0, 5: -81.0, 9: -70.0, 13: -95.0}
+ROUND_TRIP = 0.05   # seconds until a remote module's answer arrives
 
 
 class Module:
@@ -39,6 +42,7 @@ class Module:
         self.power = self.memory[1]
         self.destination = self.memory[0x21]
         self.testmode = 0
+        self.answers = []       # (time due, byte) of remote answers on their way
 
     def rssi(self):
         dbm = STRONG_CHANNELS.get(self.channel, NOISE_FLOOR) + random.uniform(-2.0, 2.0)
@@ -48,13 +52,14 @@ class Module:
         return max(0, min(255, raw))
 
     def enter_config(self):
-        self.config, self.command, self.pairs = True, None, []
+        self.config, self.command, self.pairs, self.answers = True, None, [], []
         return PROMPT
 
     def receive(self, byte):
         """Takes one byte from the serial line and returns the module's answer."""
         if not self.config:
-            return bytes([byte])
+            self.answers.append((time.time() + ROUND_TRIP, byte))
+            return b""
         if self.command == ord("M"):
             self.pairs.append(byte)
             if len(self.pairs) % 2 == 1 and byte == 0xFF:
@@ -119,6 +124,10 @@ def main():
                 answer = module.receive(byte)
                 if answer:
                     os.write(master, answer)
+        due = [byte for (when, byte) in module.answers if when <= time.time()]
+        if due:
+            module.answers = module.answers[len(due):]
+            os.write(master, bytes(due))
 
 
 if __name__ == "__main__":

@@ -6,6 +6,9 @@
  * Where the real ioctl refuses them, this keeps the line state itself and succeeds,
  * and when RTS changes it writes 1 (asserted) or 0 to the file named by RC232_RTS,
  * where the module stand-in (rc232.py) reads it. Every other ioctl passes through.
+ * A byte written to a real serial port is on the wire at once, while on a pseudo-terminal
+ * it waits until the stand-in reads it; so a flush of the output queue waits for that
+ * (tcdrain) instead of discarding bytes already written.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -13,6 +16,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <sys/ioctl.h>
+#include <termios.h>
 
 static int lines = TIOCM_DTR | TIOCM_RTS;
 
@@ -52,4 +56,16 @@ int ioctl(int fd, unsigned long request, ...)
 	if ((before ^ lines) & TIOCM_RTS)
 		write_rts();
 	return 0;
+}
+
+int tcflush(int fd, int queue)
+{
+	static int (*real_tcflush)(int, int);
+
+	if (real_tcflush == NULL)
+		real_tcflush = (int (*)(int, int))dlsym(RTLD_NEXT, "tcflush");
+	if (queue == TCIFLUSH)
+		return real_tcflush(fd, queue);
+	tcdrain(fd);
+	return queue == TCIOFLUSH ? real_tcflush(fd, TCIFLUSH) : 0;
 }

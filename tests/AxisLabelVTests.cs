@@ -1,0 +1,22 @@
+// Tests of 002_Galnetia: the vertical axis labels.
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Galnetia;
+
+static class AxisLabelVTests
+{
+    public static void LabelsSnapToTheSpacingAndStayInsideTheControl()
+    {
+        RCAxisLabelVControl axis = new RCAxisLabelVControl();
+        axis.Height = 400;
+        axis.Minimum = -95;
+        axis.Maximum = 0;
+        axis.MarkerSpacing = 20;
+        List<string> texts = new List<string>();
+        foreach (Control label in axis.Controls) texts.Add(label.Text);
+        Check.Equal(-80f, axis.MinimumValueDrawn, "first value drawn");
+        Check.Equal("-80 -60 -40 -20", string.Join(" ", texts.ToArray()), "labels, the top one cut off at the edge");
+        axis.MarkerSpacing = 0;
+        Check.Equal(0, axis.Controls.Count, "no labels without a spacing");
+    }
+}
