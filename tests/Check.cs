@@ -59,18 +59,43 @@ static class Check
         else type.GetProperty(member, All).SetValue(instance, value, null);
     }
 
+    static System.Collections.Generic.List<Timer> pending = new System.Collections.Generic.List<Timer>();
+
     /// <summary>
-    /// Presses the button with the given text on the next modal box that opens.
+    /// Stops the presses that a test asked for and that found no box.
+    /// </summary>
+    public static void CancelPending()
+    {
+        foreach (Timer timer in pending) timer.Dispose();
+        pending.Clear();
+    }
+
+    /// <summary>
+    /// The first control of the type, searched depth first.
+    /// </summary>
+    public static T Find<T>(Control parent) where T : Control
+    {
+        foreach (Control control in parent.Controls)
+        {
+            if (control is T) return (T)control;
+            T found = Find<T>(control);
+            if (found != null) return found;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Presses the button with the given text on the next box that opens.
     /// </summary>
     public static void PressOnNextBox(string buttonText)
     {
         Timer timer = new Timer();
+        pending.Add(timer);
         timer.Interval = 50;
         timer.Tick += delegate
         {
             foreach (Form form in Application.OpenForms)
             {
-                if (!form.Modal) continue;
                 Button button = FindButton(form, buttonText);
                 if (button == null) continue;
                 timer.Stop();
@@ -82,6 +107,52 @@ static class Check
         timer.Start();
     }
 
+    /// <summary>
+    /// Types the path into the file name box of the next file dialog and presses its button.
+    /// </summary>
+    public static void FileOnNextBox(string path, string buttonText)
+    {
+        Timer timer = new Timer();
+        pending.Add(timer);
+        timer.Interval = 50;
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                Button button = form.Modal ? FindButton(form, buttonText) : null;
+                if (button == null) continue;
+                timer.Stop();
+                timer.Dispose();
+                foreach (Control c in form.Controls)
+                    if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = path;
+                button.PerformClick();
+                return;
+            }
+        };
+        timer.Start();
+    }
+
+    /// <summary>
+    /// A path in the temporary folder where no file is yet.
+    /// </summary>
+    public static string NewFile(string extension)
+    {
+        return System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+    }
+
+    /// <summary>
+    /// Keeps the message loop going for the given time.
+    /// </summary>
+    public static void Pump(int milliseconds)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        while (DateTime.Now < end)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(5);
+        }
+    }
+
     static Button FindButton(Control parent, string text)
     {
         foreach (Control control in parent.Controls)
@@ -91,6 +162,15 @@ static class Check
             if (found != null) return found;
         }
         return null;
+    }
+
+    /// <summary>
+    /// A line to the stand-in's standard input, the pipe beside its port, presses its CONFIG button.
+    /// </summary>
+    public static void PressConfigButton()
+    {
+        using (System.IO.FileStream button = new System.IO.FileStream(Port + ".button", System.IO.FileMode.Open, System.IO.FileAccess.Write))
+            button.WriteByte((byte)'\n');
     }
 
     public static string Port { get { return Environment.GetEnvironmentVariable("RC232_PORT"); } }

@@ -39,7 +39,7 @@ static class DialogBoxTests
         RCLicenceSplashControl splash = new RCLicenceSplashControl();
         splash.LicenceText = "licence";
         Check.Equal(false, splash.IsCheckedDontShowAgain, "box unticked at first");
-        splash.Shown += delegate { ((CheckBox)splash.Controls[3]).Checked = true; };
+        splash.Shown += delegate { Check.Find<CheckBox>(splash).Checked = true; };
         Check.PressOnNextBox("&Accept");
         splash.ShowDialog();
         Check.Equal(RCLicenceSplashControl.PRESSED_ACCEPT, splash.UserHasPressed, "accepted");

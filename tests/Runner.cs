@@ -7,15 +7,33 @@ using System.Windows.Forms;
 static class Runner
 {
     [STAThread]
-    static int Main()
+    static int Main(string[] args)
     {
         int passed = 0, failed = 0;
+        // A box that a test left open is closed after 30 s, so the suite goes on.
+        System.Collections.Hashtable opened = new System.Collections.Hashtable();
+        Timer watchdog = new Timer();
+        watchdog.Interval = 1000;
+        watchdog.Tick += delegate
+        {
+            foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+            {
+                if (!form.Modal) continue;
+                if (!opened.ContainsKey(form)) opened[form] = DateTime.Now;
+                else if (DateTime.Now - (DateTime)opened[form] > TimeSpan.FromSeconds(30))
+                {
+                    Console.WriteLine("closing a box left open: " + form.Text + " " + (form.Controls.Count > 0 ? form.Controls[0].Text : ""));
+                    form.Close();
+                }
+            }
+        };
+        watchdog.Start();
         foreach (Type type in typeof(Runner).Assembly.GetTypes())
         {
             if (!type.Name.EndsWith("Tests")) continue;
             foreach (MethodInfo test in type.GetMethods(BindingFlags.Public | BindingFlags.Static))
             {
-                if (test.GetParameters().Length > 0) continue;
+                if (test.GetParameters().Length > 0 || (args.Length > 0 && !Array.Exists(args, delegate(string part) { return (type.Name + "." + test.Name).Contains(part); }))) continue;
                 try
                 {
                     test.Invoke(null, null);
@@ -27,7 +45,9 @@ static class Runner
                     failed++;
                     Console.WriteLine("FAIL " + type.Name + "." + test.Name + ": " + e.InnerException);
                 }
-                foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) form.Dispose();
+                Check.CancelPending();
+                foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) { form.Close(); form.Dispose(); }
+                Application.DoEvents(); // takes the quit message of a program's Application.Exit
             }
         }
         Console.WriteLine(passed + " passed, " + failed + " failed");
