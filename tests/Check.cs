@@ -173,5 +173,26 @@ static class Check
             button.WriteByte((byte)'\n');
     }
 
+    /// <summary>
+    /// A pseudo-terminal with nothing behind it: no module answers there.
+    /// </summary>
+    public class SilentPort : IDisposable
+    {
+        public readonly string Link = NewFile("");
+        System.Diagnostics.Process process;
+
+        public SilentPort()
+        {
+            process = System.Diagnostics.Process.Start("python3", "-c \"import os, time; m, s = os.openpty(); os.symlink(os.ttyname(s), '" + Link + "'); time.sleep(60)\"");
+            while (!System.IO.File.Exists(Link)) System.Threading.Thread.Sleep(20);
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            System.IO.File.Delete(Link);
+        }
+    }
+
     public static string Port { get { return Environment.GetEnvironmentVariable("RC232_PORT"); } }
 }

@@ -47,7 +47,7 @@ static class Runner
                 }
                 Check.CancelPending();
                 foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) { form.Close(); form.Dispose(); }
-                Application.DoEvents(); // takes the quit message of a program's Application.Exit
+                Check.Pump(500); // takes the quit message of a program's Application.Exit
             }
         }
         Console.WriteLine(passed + " passed, " + failed + " failed");
