@@ -56,7 +56,7 @@ bin/rtsline.so: stubs/rc232/rtsline.c | bin
 	gcc -shared -fPIC -O2 -o $@ $< -ldl
 
 bin/Tests.exe: $(TESTS_SRC) all
-	$(MCS) $(MCSFLAGS) -out:$@ $(FORMS) -r:bin/Galnetia.dll $(TESTS_SRC)
+	$(MCS) $(MCSFLAGS) -out:$@ $(FORMS) -r:bin/Galnetia.dll -r:bin/TortaVo.exe $(TESTS_SRC)
 
 # The suite runs against the module stand-in on a link of its own, stopped afterwards.
 TEST_LINK = /tmp/ttyRC232test

@@ -108,9 +108,10 @@ static class Check
     }
 
     /// <summary>
-    /// Types the path into the file name box of the next file dialog and presses its button.
+    /// Types the text into the box of the next dialog (a file dialog's file name, an input box's
+    /// line) and presses its button.
     /// </summary>
-    public static void FileOnNextBox(string path, string buttonText)
+    public static void TypeOnNextBox(string path, string buttonText)
     {
         Timer timer = new Timer();
         pending.Add(timer);
@@ -124,7 +125,7 @@ static class Check
                 timer.Stop();
                 timer.Dispose();
                 foreach (Control c in form.Controls)
-                    if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = path;
+                    if ((c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) || c is TextBox) c.Text = path;
                 button.PerformClick();
                 return;
             }

@@ -161,7 +161,7 @@ static class CommunicationTests
             Check.Equal(PinState.HIGH, connection.RTSPinState, "RTS released after the prompt");
             Check.Equal("RC232", Load(connection).GetDeviceModel(), "model read from the module");
             connection.Reset();
-            connection.Sequence("a0 #.", 300);
+            connection.Sequence("a0 #.", 1000);
             Check.Equal((byte)'0', connection.AwaitedByte, "after Reset the module is in normal mode and echoes");
         }
         finally
@@ -217,7 +217,7 @@ static class CommunicationTests
         Connection connection = Open();
         try
         {
-            Thread.Sleep(200); // lets the remote answer to Reset's X arrive first
+            Thread.Sleep(500); // lets the remote answer to Reset's X arrive first
             connection.LockRTSLine = true;
             Check.Throws<WaitingForByteTimeoutException>(delegate { connection.SeqGoToConfigurationMode(300); });
             connection.LockRTSLine = false;

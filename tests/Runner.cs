@@ -46,6 +46,8 @@ static class Runner
                     Console.WriteLine("FAIL " + type.Name + "." + test.Name + ": " + e.InnerException);
                 }
                 Check.CancelPending();
+                MethodInfo afterEach = type.GetMethod("AfterEach", BindingFlags.NonPublic | BindingFlags.Static);
+                if (afterEach != null) afterEach.Invoke(null, null);
                 foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) { form.Close(); form.Dispose(); }
                 Check.Pump(500); // takes the quit message of a program's Application.Exit
             }

@@ -49,6 +49,18 @@ static class SpectrumAnalyserTests
         form.Close();
     }
 
+    /// <summary>
+    /// The program leaves its port open when its window closes (the process ends there); a test
+    /// closes it, so that the next test has the port to itself.
+    /// </summary>
+    static void AfterEach()
+    {
+        Check.Set(misc, "isConnected", false);
+        Check.Set(misc, "flagFinishAllThreads", true);
+        Check.Pump(100);
+        ((Connection)Check.Get(misc, "connection")).Close();
+    }
+
     static DravaRiaControl Graph(Form form)
     {
         return (DravaRiaControl)Check.Get(form, "rcBarGraph");
@@ -178,9 +190,9 @@ static class SpectrumAnalyserTests
         Check.Set(misc, "scanLimitDrag", true);
         Check.Call(form, "rcBarGraph_MouseUp", graph, new MouseEventArgs(MouseButtons.Left, 1, (int)graph.GetBarCenter(4), 10, 0));
         Check.Equal("5-9", Text(form, "toolStripLabel_scanLimit"), "limits dragged from channel 9 to 5");
-        Check.Pump(500);
+        Check.Pump(3500); // longer than a lost answer's timeout, so the scan is inside the limits
         graph.Fill(-130f, Main);
-        Check.Pump(1000);
+        Check.Pump(1500);
         for (int bar = 0; bar < 16; bar++)
             if (bar < 4 || bar > 8) Check.Equal(-130f, graph.get_Item(Main, bar), "bar " + bar + " outside the limits not scanned");
         Check.That(graph.get_Item(Main, 8) > -100f, "channel 9 inside the limits scanned");

@@ -36,7 +36,7 @@ static class WelreViaTests
         ((ToolStripComboBox)Check.Get(form, "toolStripComboBoxPortName")).Text = Check.Port;
         Check.Call(form, "button_connect_Click", form, EventArgs.Empty);
         Check.Equal(true, Check.Get(misc, "isConnected"), "connected");
-        Check.Pump(200); // lets the remote answer to the Reset on connecting arrive
+        Check.Pump(500); // lets the remote answer to the Reset on connecting arrive
         Check.Call(form, "toolStripButton_clearTerminal_Click", form, EventArgs.Empty);
         return form;
     }
@@ -51,7 +51,7 @@ static class WelreViaTests
 
     static string Terminal(Form form)
     {
-        Check.Pump(300);
+        Check.Pump(600);
         return ((RichTextBox)Check.Get(form, "richTextBox_terminal")).Text;
     }
 
@@ -147,7 +147,7 @@ static class WelreViaTests
         string shown = Terminal(form);
         Check.That(shown.Split('\n').Length >= 4, "sent at least twice and echoed: " + shown);
         string path = Check.NewFile(".txt");
-        Check.FileOnNextBox(path, "Save");
+        Check.TypeOnNextBox(path, "Save");
         Check.Call(form, "saveTerminalToolStripMenuItem_Click", form, EventArgs.Empty);
         Check.That(File.ReadAllText(path).Contains("5A __ __ __|"), "terminal saved");
         File.Delete(path);
@@ -211,14 +211,14 @@ static class WelreViaTests
     {
         Form form = Configured();
         string path = Check.NewFile(".rcc");
-        Check.FileOnNextBox(path, "Save");
+        Check.TypeOnNextBox(path, "Save");
         Check.Call(form, "saveToFileToolStripMenuItem_Click", form, EventArgs.Empty);
         Check.Equal(256L, new FileInfo(path).Length, "configuration file saved");
         byte[] bytes = File.ReadAllBytes(path);
         byte before = bytes[0x02];
         bytes[0x02] = (byte)(before == 4 ? 3 : 4);
         File.WriteAllBytes(path, bytes);
-        Check.FileOnNextBox(path, "Open");
+        Check.TypeOnNextBox(path, "Open");
         Check.Call(form, "loadFromFileToolStripMenuItem_Click", form, EventArgs.Empty);
         Check.Equal(Convert.ToString(bytes[0x02]), Grid(form)[3, Row(form, 0x02)].Value, "file loaded into the grid");
 

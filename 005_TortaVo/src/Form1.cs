@@ -484,7 +484,7 @@ namespace TortaVo
                         ModuleChunk first = network[0];
                         if (pasteMode == PasteMode.CHANGE_SYSTEM_ID)
                         {
-                            int sid = ModuleChunk.GetNextFreeSystemID(AllModules, first.Model, first.Channel, 0);
+                            int sid = ModuleChunk.GetNextFreeSystemID(AllModules, first.Model, first.Channel, first.SystemID);
                             foreach (ModuleChunk mc in network)
                             {
                                 mc.SystemID = sid;
@@ -492,7 +492,7 @@ namespace TortaVo
                         }
                         else
                         {
-                            int channel = ModuleChunk.GetNextFreeChannel(AllModules, first.Model, first.SystemID, 1, ModuleChunk.ModuleDataDictionary[first.Model].NumberOfChannels);
+                            int channel = ModuleChunk.GetNextFreeChannel(AllModules, first.Model, first.SystemID, first.Channel, ModuleChunk.ModuleDataDictionary[first.Model].NumberOfChannels);
                             foreach (ModuleChunk mc in network)
                             {
                                 mc.Channel = channel;

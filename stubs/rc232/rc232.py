@@ -17,7 +17,7 @@ PROMPT = b">"
 # Simulated spectrum: signal strength in dBm of a few busy channels over a noise floor.
 NOISE_FLOOR = -112.0
 STRONG_CHANNELS = {2: -58.0, 5: -81.0, 9: -70.0, 13: -95.0}
-ROUND_TRIP = 0.05   # seconds until a remote module's answer arrives
+ROUND_TRIP = 0.25   # seconds until a remote module's answer arrives
 
 
 class Module:
