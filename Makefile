@@ -64,7 +64,8 @@ test: bin/Tests.exe
 	rm -f $(TEST_LINK).rts $(TEST_LINK).button && mkfifo $(TEST_LINK).button
 	python3 stubs/rc232/rc232.py $(TEST_LINK) bin/Modules/RC232.rmd <> $(TEST_LINK).button & echo $$! > $(TEST_LINK).pid; \
 	sleep 1; \
-	cd bin && RC232_PORT=$(TEST_LINK) RC232_RTS=$(TEST_LINK).rts LD_PRELOAD=$$PWD/rtsline.so xvfb-run -a mono Tests.exe; \
+	cd bin && RC232_PORT=$(TEST_LINK) RC232_RTS=$(TEST_LINK).rts LD_PRELOAD=$$PWD/rtsline.so \
+		MONO_GC_PARAMS=nursery-size=64m MONO_DEBUG=no-gdb-backtrace xvfb-run -a mono Tests.exe; \
 	status=$$?; kill `cat $(TEST_LINK).pid`; exit $$status
 
 clean:

@@ -85,6 +85,22 @@ static class Check
     }
 
     /// <summary>
+    /// Ticks the "don't show again" box of the next licence splash.
+    /// </summary>
+    public static void TickDontShowAgainOnNextSplash()
+    {
+        Timer timer = new Timer();
+        pending.Add(timer);
+        timer.Interval = 20;
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form is Galnetia.RCLicenceSplashControl) { timer.Stop(); Find<CheckBox>(form).Checked = true; }
+        };
+        timer.Start();
+    }
+
+    /// <summary>
     /// Presses the button with the given text on the next box that opens.
     /// </summary>
     public static void PressOnNextBox(string buttonText)
@@ -139,6 +155,16 @@ static class Check
     public static string NewFile(string extension)
     {
         return System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+    }
+
+    /// <summary>
+    /// Keeps the message loop going until the condition holds, for at most the given time.
+    /// </summary>
+    public static bool WaitUntil(Func<bool> condition, int milliseconds)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        while (!condition() && DateTime.Now < end) Pump(50);
+        return condition();
     }
 
     /// <summary>

@@ -135,6 +135,7 @@ static class CommunicationTests
         connection.BaudRate = 19200;
         connection.Open();
         connection.Reset();
+        Thread.Sleep(500); // lets the remote answer to Reset's X arrive first
         return connection;
     }
 
@@ -217,7 +218,6 @@ static class CommunicationTests
         Connection connection = Open();
         try
         {
-            Thread.Sleep(500); // lets the remote answer to Reset's X arrive first
             connection.LockRTSLine = true;
             Check.Throws<WaitingForByteTimeoutException>(delegate { connection.SeqGoToConfigurationMode(300); });
             connection.LockRTSLine = false;

@@ -22,7 +22,8 @@ static class Runner
                 if (!opened.ContainsKey(form)) opened[form] = DateTime.Now;
                 else if (DateTime.Now - (DateTime)opened[form] > TimeSpan.FromSeconds(30))
                 {
-                    Console.WriteLine("closing a box left open: " + form.Text + " " + (form.Controls.Count > 0 ? form.Controls[0].Text : ""));
+                    Label label = Check.Find<Label>(form);
+                    Console.WriteLine("closing a box left open: " + form.Text + " " + (label != null ? label.Text : ""));
                     form.Close();
                 }
             }
@@ -50,6 +51,10 @@ static class Runner
                 if (afterEach != null) afterEach.Invoke(null, null);
                 foreach (Form form in new System.Collections.ArrayList(Application.OpenForms)) { form.Close(); form.Dispose(); }
                 Check.Pump(500); // takes the quit message of a program's Application.Exit
+                // Finalizers run here, between tests: libgdiplus frees fonts unsafely when the
+                // finalizer thread does it while the window thread draws.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
             }
         }
         Console.WriteLine(passed + " passed, " + failed + " failed");

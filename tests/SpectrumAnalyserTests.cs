@@ -39,7 +39,8 @@ static class SpectrumAnalyserTests
         ((ToolStripComboBox)Check.Get(form, "toolStripComboBox_portName")).Text = Check.Port;
         Check.Call(form, "button_connect_Click", form, EventArgs.Empty);
         Check.Equal(true, Check.Get(misc, "isConnected"), "connected");
-        Check.Pump(1500);
+        DravaRiaControl graph = Graph(form);
+        Check.WaitUntil(delegate { return graph.get_Item(Main, 15) > -130f; }, 8000);
         return form;
     }
 
@@ -78,14 +79,7 @@ static class SpectrumAnalyserTests
         File.Delete(SettingsFile);
         Check.Set(settings, "showLicenceSplash", true);
         Form form = (Form)Activator.CreateInstance(program.GetType("RCSpectrAn.Form1"));
-        Timer tick = new Timer();
-        tick.Interval = 20;
-        tick.Tick += delegate
-        {
-            foreach (Form f in Application.OpenForms)
-                if (f is RCLicenceSplashControl) { tick.Stop(); Check.Find<CheckBox>(f).Checked = true; }
-        };
-        tick.Start();
+        Check.TickDontShowAgainOnNextSplash();
         Check.PressOnNextBox("&Accept");
         form.Show();
         Check.Equal(true, form.Visible, "started");
@@ -98,7 +92,7 @@ static class SpectrumAnalyserTests
     public static void DecliningTheLicenceEndsTheProgram()
     {
         Form form = Start("&Decline");
-        Check.Equal(false, form.Visible, "ended");
+        Check.Equal(true, form.IsDisposed, "ended");
     }
 
     public static void ConnectingScansEveryChannelLive()
@@ -195,7 +189,7 @@ static class SpectrumAnalyserTests
         Check.Pump(1500);
         for (int bar = 0; bar < 16; bar++)
             if (bar < 4 || bar > 8) Check.Equal(-130f, graph.get_Item(Main, bar), "bar " + bar + " outside the limits not scanned");
-        Check.That(graph.get_Item(Main, 8) > -100f, "channel 9 inside the limits scanned");
+        Check.That(Check.WaitUntil(delegate { return graph.get_Item(Main, 8) > -100f; }, 8000), "channel 9 inside the limits scanned");
         Check.Call(form, "toolStripButton_scanLimit_Click", form, EventArgs.Empty);
         Check.Equal("NONE", Text(form, "toolStripLabel_scanLimit"), "limits reset");
         Stop(form);

@@ -102,14 +102,7 @@ static class TortaVoTests
     public static void TheLicenceSplashIsAcceptedOrDeclined()
     {
         Check.Equal(false, Splash("&Decline"), "declining ends the program");
-        Timer tick = new Timer();
-        tick.Interval = 20;
-        tick.Tick += delegate
-        {
-            foreach (Form f in Application.OpenForms)
-                if (f is RCLicenceSplashControl) { tick.Stop(); Check.Find<CheckBox>(f).Checked = true; }
-        };
-        tick.Start();
+        Check.TickDontShowAgainOnNextSplash();
         Check.Equal(true, Splash("&Accept"), "accepted");
         Check.Equal(false, Check.Get(Settings(), "ShowLicenceSplash"), "don't show again kept in the settings");
         Check.Equal(true, (bool)Check.Call(program.GetType("TortaVo.Program"), "ShowLicenceSplash"), "starts without the splash");

@@ -20,6 +20,7 @@ static class WelreViaTests
     static Form Start()
     {
         File.Delete(SettingsFile);
+        Check.Set(settings, "ShowLicenceSplash", true);
         Check.Set(misc, "isConnected", false);
         Check.Set(misc, "shouldClearTerminalFromStartupMessage", true);
         // one program window a process: the handler of an earlier window is dropped
@@ -88,20 +89,24 @@ static class WelreViaTests
     public static void LicenceSplashDontShowAgainIsKept()
     {
         File.Delete(SettingsFile);
+        Check.Set(settings, "ShowLicenceSplash", true);
         Form form = (Form)Activator.CreateInstance(program.GetType("WelreVia.Form1"));
-        Timer tick = new Timer();
-        tick.Interval = 20;
-        tick.Tick += delegate
-        {
-            foreach (Form f in Application.OpenForms)
-                if (f is RCLicenceSplashControl) { tick.Stop(); Check.Find<CheckBox>(f).Checked = true; }
-        };
-        tick.Start();
+        Check.TickDontShowAgainOnNextSplash();
         Check.PressOnNextBox("&Accept");
         form.Show();
         form.Close();
         Check.Call(settings, "LoadFromFile");
         Check.Equal(false, Check.Get(settings, "ShowLicenceSplash"), "splash switched off in the settings file");
+    }
+
+    public static void DecliningTheLicenceEndsTheProgram()
+    {
+        File.Delete(SettingsFile);
+        Check.Set(settings, "ShowLicenceSplash", true);
+        Form form = (Form)Activator.CreateInstance(program.GetType("WelreVia.Form1"));
+        Check.PressOnNextBox("&Decline");
+        form.Show();
+        Check.Equal(true, form.IsDisposed, "ended");
     }
 
     public static void ConnectAndDisconnect()
