@@ -85,19 +85,32 @@ static class Check
     }
 
     /// <summary>
-    /// Ticks the "don't show again" box of the next licence splash.
+    /// Every interval, offers each open window to the action until it handles one.
     /// </summary>
-    public static void TickDontShowAgainOnNextSplash()
+    static void OnNextBox(int interval, Predicate<Form> handle)
     {
         Timer timer = new Timer();
         pending.Add(timer);
-        timer.Interval = 20;
+        timer.Interval = interval;
         timer.Tick += delegate
         {
-            foreach (Form form in Application.OpenForms)
-                if (form is Galnetia.RCLicenceSplashControl) { timer.Stop(); Find<CheckBox>(form).Checked = true; }
+            foreach (Form form in new System.Collections.ArrayList(Application.OpenForms))
+                if (handle(form)) { timer.Stop(); return; }
         };
         timer.Start();
+    }
+
+    /// <summary>
+    /// Ticks the "don't show again" box of the next licence splash (before a press on it).
+    /// </summary>
+    public static void TickDontShowAgainOnNextSplash()
+    {
+        OnNextBox(20, delegate(Form form)
+        {
+            if (!(form is Galnetia.RCLicenceSplashControl)) return false;
+            Find<CheckBox>(form).Checked = true;
+            return true;
+        });
     }
 
     /// <summary>
@@ -105,22 +118,13 @@ static class Check
     /// </summary>
     public static void PressOnNextBox(string buttonText)
     {
-        Timer timer = new Timer();
-        pending.Add(timer);
-        timer.Interval = 50;
-        timer.Tick += delegate
+        OnNextBox(50, delegate(Form form)
         {
-            foreach (Form form in Application.OpenForms)
-            {
-                Button button = FindButton(form, buttonText);
-                if (button == null) continue;
-                timer.Stop();
-                timer.Dispose();
-                button.PerformClick();
-                return;
-            }
-        };
-        timer.Start();
+            Button button = FindButton(form, buttonText);
+            if (button == null) return false;
+            button.PerformClick();
+            return true;
+        });
     }
 
     /// <summary>
@@ -129,24 +133,15 @@ static class Check
     /// </summary>
     public static void TypeOnNextBox(string path, string buttonText)
     {
-        Timer timer = new Timer();
-        pending.Add(timer);
-        timer.Interval = 50;
-        timer.Tick += delegate
+        OnNextBox(50, delegate(Form form)
         {
-            foreach (Form form in Application.OpenForms)
-            {
-                Button button = form.Modal ? FindButton(form, buttonText) : null;
-                if (button == null) continue;
-                timer.Stop();
-                timer.Dispose();
-                foreach (Control c in form.Controls)
-                    if ((c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) || c is TextBox) c.Text = path;
-                button.PerformClick();
-                return;
-            }
-        };
-        timer.Start();
+            Button button = form.Modal ? FindButton(form, buttonText) : null;
+            if (button == null) return false;
+            foreach (Control c in form.Controls)
+                if ((c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) || c is TextBox) c.Text = path;
+            button.PerformClick();
+            return true;
+        });
     }
 
     /// <summary>
