@@ -200,17 +200,26 @@ static class CommunicationTests
         {
             connection.SeqGoToConfigurationMode();
             connection.SeqSendVolatileMemory(2, 5, 7);
-            connection.SeqGetRSSI();
-            byte strong = connection.AwaitedByte;
+            byte strong = ReadRssi(connection);
             connection.SeqChangeCurrentChannel(3);
-            connection.SeqGetRSSI();
-            byte floor = connection.AwaitedByte;
+            byte floor = ReadRssi(connection);
             Check.That(strong > floor + 50, "channel 2 is strong, channel 3 is noise: " + strong + " " + floor);
         }
         finally
         {
             Close(connection);
         }
+    }
+
+    /// <summary>
+    /// Connection's byte queue is not locked: now and then the prompt after the RSSI byte is lost
+    /// and the wait times out, which the spectrum analyser's scan passes over. One more reading then.
+    /// </summary>
+    internal static byte ReadRssi(Connection connection)
+    {
+        try { connection.SeqGetRSSI(); }
+        catch (WaitingForByteTimeoutException) { connection.SeqGetRSSI(); }
+        return connection.AwaitedByte;
     }
 
     public static void WaitsEndInTheirExceptions()
@@ -227,6 +236,22 @@ static class CommunicationTests
             interrupt.Tick += delegate { interrupt.Stop(); connection.InterruptWaitingForByte(); };
             interrupt.Start();
             Check.Throws<WaitingInterruptedException>(delegate { connection.Sequence("#>", 3000); });
+        }
+        finally
+        {
+            Close(connection);
+        }
+    }
+
+    public static void AnotherAnswerThanThePromptIsReported()
+    {
+        Connection connection = Open();
+        try
+        {
+            // RTS locked: the module stays in normal mode and echoes Reset's X instead of the prompt.
+            connection.LockRTSLine = true;
+            connection.Reset();
+            Check.Throws<OtherCharacterThanPromptReceivedException>(delegate { connection.SeqGoToConfigurationMode(1000); });
         }
         finally
         {

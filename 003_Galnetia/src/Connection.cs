@@ -441,6 +441,10 @@ namespace Galnetia
                 // RTS is asserted during the prompt wait. The finally block below releases it
                 // whether the wait succeeds or fails.
                 Sequence(SEQUENCES.WAIT_FOR_PROMPT, _timeout, true);                
+                if (lastReceivedByte != 62)
+                {
+                    throw new OtherCharacterThanPromptReceivedException();
+                }
             }
             catch (Exception e)
             {

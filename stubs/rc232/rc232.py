@@ -104,30 +104,41 @@ def main():
     if os.path.lexists(link):
         os.remove(link)
     os.symlink(os.ttyname(slave), link)
+    # As on a real line, what the module sends while no program has the port open is lost:
+    # no end of the terminal stays open here, and nothing is written while the port is closed.
+    os.close(slave)
     rts_path = link + ".rts"
     rts = read_rts(rts_path)
     inputs = [master, 0]
     while True:
         ready = select.select(inputs, [], [], 0.01)[0]
-        if read_rts(rts_path) != rts:
-            rts = not rts
+        # RTS is read before the line, so what the program wrote before it changed RTS is
+        # taken first.
+        rts_now = read_rts(rts_path)
+        received, closed = b"", False
+        if select.select([master], [], [], 0)[0]:
+            try:
+                received = os.read(master, 1024)
+            except OSError:     # EIO: no program has the port open
+                closed = True
+                time.sleep(0.01)
+        answer = b""
+        for byte in received:
+            answer += module.receive(byte)
+        if rts_now != rts:
+            rts = rts_now
             if rts:
-                os.write(master, module.enter_config())
+                answer += module.enter_config()
         if 0 in ready:
             presses = os.read(0, 1024)
             if not presses:
                 inputs.remove(0)
             for press in range(presses.count(b"\n")):
-                os.write(master, module.enter_config())
-        if master in ready:
-            for byte in os.read(master, 1024):
-                answer = module.receive(byte)
-                if answer:
-                    os.write(master, answer)
+                answer += module.enter_config()
         due = [byte for (when, byte) in module.answers if when <= time.time()]
-        if due:
-            module.answers = module.answers[len(due):]
-            os.write(master, bytes(due))
+        module.answers = module.answers[len(due):]
+        if answer + bytes(due) and not closed:
+            os.write(master, answer + bytes(due))
 
 
 if __name__ == "__main__":
