@@ -8,7 +8,7 @@ TESTS_SRC = $(wildcard tests/*.cs)
 WELREVIA_SRC = $(shell find 004_WelreVia -name '*.cs')
 RCSPECTRAN_SRC = $(shell find 008_RCSpectrAn -name '*.cs')
 TORTAVO_SRC = $(shell find 005_TortaVo -name '*.cs')
-PLACEHOLDERS = resources/placeholder.png resources/placeholder.ico
+PLACEHOLDERS = resources/placeholder.png resources/placeholder16.png resources/placeholder.ico
 
 all: bin/Galnetia.dll bin/WelreVia.exe bin/RCSpectrAn.exe bin/TortaVo.exe bin/rtsline.so modules
 

@@ -161,19 +161,25 @@ static class TortaVoTests
         Check.Equal("/dev/ttyX", m.PortName, "port");
         Key(form, Keys.F4);
         Check.Equal("0x10", ((Control)Check.Get(Panel(form), "textBox_SystemID")).Text, "hex display");
-        ((CheckBox)Check.Get(Panel(form), "checkBox_lockTX")).Checked = true;
+        Check.Call(Check.Get(Panel(form), "checkBox_lockTX"), "OnClick", EventArgs.Empty);
         Check.Equal(true, m.LockTransmission, "lock");
+        ModuleChunk other = AddModule(form, 2);
+        Panel(form).BindModules(new ModuleChunk[] { m, other }); // as Shift+click selects both
+        Check.Equal(false, other.LockTransmission, "a second selected module keeps its lock");
         form.Close();
     }
 
     public static void ConnectionsMakeArrowsByType()
     {
         Form1 form = Start();
-        ModuleChunk a = AddModule(form, 1), b = AddModule(form, 2);
+        ModuleChunk a = AddModule(form, 1), b = AddModule(form, 3);
         CustomChunk pc = new CustomChunk();
         Workspace(form).Add(pc);
         b.DestinationID = 9;
-        a.AddConnection(b);
+        Panel(form).BindModules(new ModuleChunk[] { a });
+        a.AddConnection(b); // then the workspace tells of it, as after a Ctrl+click on b
+        ((EventHandler)Check.Get(Workspace(form), "StateChanged"))(Workspace(form), EventArgs.Empty);
+        Check.Equal("3", ((Control)Check.Get(Panel(form), "textBox_DestinationID")).Text, "the panel shows the new destination");
         pc.AddConnection(a);
         Workspace(form).BuildArrowList();
         ConnectionArrow[] arrows = (ConnectionArrow[])Check.Get(Workspace(form), "allArrows");

@@ -22,6 +22,7 @@ namespace TortaVo
         {
              Label descriptionLabel = new Label();
              descriptionLabel.AutoSize = true;
+             descriptionLabel.UseCompatibleTextRendering = true;
              descriptionLabel.BackColor = Color.FromArgb(255, Color.Khaki);
              descriptionLabel.Visible = false;             
              descriptionLabel.BorderStyle = BorderStyle.FixedSingle;

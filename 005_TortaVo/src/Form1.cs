@@ -169,6 +169,7 @@ namespace TortaVo
             this.panelWorkspace.Name = "panelWorkspace";
             this.panelWorkspace.SelectionChanged += new SelectionChangedEventHandler(this.panelWorkspace_SelectionChanged);
             this.panelWorkspace.IncrementUID += new IncrementUIDEventHandler(this.panelWorkspace_IncrementUID);
+            this.panelWorkspace.StateChanged += new EventHandler(this.panelWorkspace_StateChanged);
             // 
             // infoPanelModuleChunk
             // 
@@ -252,6 +253,14 @@ namespace TortaVo
         }
 
         /// <summary>
+        /// A link or a move changes the modules' values: the panel shows them anew.
+        /// </summary>
+        private void panelWorkspace_StateChanged(object sender, EventArgs e)
+        {
+            infoPanelModuleChunk.RefreshFields();
+        }
+
+        /// <summary>
         /// Alt+click gives the clicked module the next free unique ID above its own in its network.
         /// </summary>
         private void panelWorkspace_IncrementUID(object sender, IncrementUIDEventArgs e)
@@ -265,6 +274,22 @@ namespace TortaVo
                 RCDialogBoxControl.ShowError(this, CONST.Messages.IdentifierOutOfRange);
             }
             e.SelectedItem.IsSelected = true;
+        }
+
+        /// <summary>
+        /// Mono takes arrow keys for focus moves whatever the modifiers, before KeyDown: the label
+        /// side keys are handed to Form1_KeyDown here.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            KeyEventArgs e = new KeyEventArgs(keyData);
+            Keys[] sides = { CONST.UI.KeyLabelAlignUp, CONST.UI.KeyLabelAlignDown, CONST.UI.KeyLabelAlignLeft, CONST.UI.KeyLabelAlignRight };
+            if (e.Modifiers == CONST.UI.KeyModifierLabelAlign && Array.IndexOf(sides, e.KeyCode) >= 0)
+            {
+                Form1_KeyDown(this, e);
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void Form1_KeyDown(object sender, KeyEventArgs e)
@@ -357,7 +382,15 @@ namespace TortaVo
         private void OpenDesign(string fileName)
         {
             Serializer serializer = new Serializer();
-            serializer.LoadFromFile(fileName);
+            try
+            {
+                serializer.LoadFromFile(fileName);
+            }
+            catch (Exception e)
+            {
+                RCDialogBoxControl.ShowError(this, e.Message);
+                return;
+            }
             ClearWorkspace();
             panelWorkspace.LockValidating();
             foreach (ModuleChunk mc in serializer.ModuleChunks)
@@ -426,6 +459,10 @@ namespace TortaVo
                 return;
             }
             string description = Microsoft.VisualBasic.Interaction.InputBox("Description:", CONST.Application.Caption, (selected[0] as IHasDescriptionLabel).Description, -1, -1);
+            if (description == "")
+            {
+                return;
+            }
             foreach (Control c in selected)
             {
                 (c as IHasDescriptionLabel).Description = description;

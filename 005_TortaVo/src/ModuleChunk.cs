@@ -1045,8 +1045,8 @@ namespace TortaVo
             // NORMAL link from this module to the target.
             SystemID = _target.SystemID;
 			DestinationID = _target.UniqueID;
-			Channel = _target.Channel;
 			Model = _target.Model;
+			Channel = _target.Channel;
 
 			ResumeUpdating();
 

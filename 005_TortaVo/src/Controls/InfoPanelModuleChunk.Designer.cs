@@ -182,7 +182,7 @@ namespace TortaVo.Controls
             this.checkBox_lockTX.TabIndex = 140;
             this.checkBox_lockTX.Text = "Lock transmission";
             this.checkBox_lockTX.UseVisualStyleBackColor = true;
-            this.checkBox_lockTX.CheckedChanged += new System.EventHandler(this.checkBox_lockTX_CheckedChanged);
+            this.checkBox_lockTX.Click += new System.EventHandler(this.checkBox_lockTX_CheckedChanged);
             // 
             // tabContro1
             // 

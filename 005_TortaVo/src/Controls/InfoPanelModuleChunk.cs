@@ -65,7 +65,7 @@ namespace TortaVo.Controls
         public string Model
         {
             get { return comboBox_Model.Text; }
-            set { comboBox_Model.Text = value; }
+            set { comboBox_Model.SelectedIndex = comboBox_Model.Items.IndexOf(value); }
         }
 
         public bool LockTransmission
@@ -382,8 +382,7 @@ namespace TortaVo.Controls
         }
 
         /// <summary>
-        /// Also raised when RefreshFields changes the checkbox, which then copies the first
-        /// module's lock value onto every bound module.
+        /// Raised by the user's click only; copies the lock value onto every bound module.
         /// </summary>
         private void checkBox_lockTX_CheckedChanged(object sender, EventArgs e)
         {
