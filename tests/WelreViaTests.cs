@@ -208,8 +208,9 @@ static class WelreViaTests
         DataGridView grid = Grid(form);
         grid.CurrentCell = grid[column, row];
         Check.Call(form, "CellEnterEH_Nonv", grid, new DataGridViewCellEventArgs(column, row));
-        grid.CurrentCell.Value = text;
-        Check.Call(form, "CellValidatedEH_Nonv", grid, new DataGridViewCellEventArgs(column, row));
+        grid.BeginEdit(true);
+        grid.EditingControl.Text = text;
+        grid.EndEdit(); // the grid's own end of the edit
     }
 
     public static void AConfigurationFileIsSavedLoadedAndDropped()
@@ -283,15 +284,29 @@ static class WelreViaTests
         SetText(form, "textBox_power_v", "5");
         SetText(form, "textBox_did_v", "0x07");
         Check.Call(form, "button_v_send_Click", form, EventArgs.Empty);
-        Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty);
+        ReadRssi(form);
         float strong = Convert.ToSingle(Text(form, "labelRSSIDMB"), System.Globalization.CultureInfo.InvariantCulture);
         SetText(form, "textBox_channel_v", "3");
         Check.Call(form, "button_v_send_Click", form, EventArgs.Empty);
-        Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty);
+        ReadRssi(form);
         float floor = Convert.ToSingle(Text(form, "labelRSSIDMB"), System.Globalization.CultureInfo.InvariantCulture);
         Check.That(strong > -65 && floor < -105, "RSSI in dBm of a strong and a quiet channel: " + strong + " " + floor);
         Check.That(Text(form, "labelRSSIByte") != "", "raw byte shown");
         form.Close();
+    }
+
+    /// <summary>
+    /// The RSSI button, once more when the prompt after the RSSI byte was lost (see
+    /// CommunicationTests.ReadRssi).
+    /// </summary>
+    static void ReadRssi(Form form)
+    {
+        try { Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty); }
+        catch (TargetInvocationException e)
+        {
+            if (!(e.InnerException is WaitingForByteTimeoutException)) throw;
+            Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty);
+        }
     }
 
     public static void TestModesRunTimedAndLocked()
@@ -397,14 +412,16 @@ static class WelreViaTests
 
     public static void AnotherModelsConfigurationFileIsRefused()
     {
-        Form form = Start();
-        Check.Set(misc, "moduleData", new ModuleData(CommunicationTests.RMD));
+        Form form = Configured();
         string path = Path.GetTempFileName();
         byte[] bytes = new byte[256];
         System.Text.Encoding.ASCII.GetBytes("RC232HP").CopyTo(bytes, 0x3C);
         File.WriteAllBytes(path, bytes);
         Check.Throws<ModelsDoNotMatchException>(delegate { Check.Call(form, "LoadConfigurationWithModelChecking", path); });
         Check.Equal(null, Check.Get(misc, "configMemWork"), "working configuration dropped");
+        Check.PressOnNextBox("&OK");
+        Check.Call(form, "saveToFileToolStripMenuItem_Click", form, EventArgs.Empty);
+        Check.Equal(true, ((Control)Check.Get(form, "button_nonv_load")).Enabled, "no working configuration to save, the program goes on");
         File.Delete(path);
         form.Close();
     }

@@ -42,7 +42,7 @@ public class TerminalRTFFormater
     public static string EMPTY_LINE = "__ __ __ __|__ __ __ __  ________";
 
     private static string _NL = "\n";
-    public static Queue LinesToDisplay = new System.Collections.Queue();
+    public static Queue LinesToDisplay = System.Collections.Queue.Synchronized(new System.Collections.Queue());
     private static Queue bytesInCurrentLine = new System.Collections.Queue();
     private static TerminalRTFTextFormat lastBytesFormat = TerminalRTFTextFormat.NULL;
 

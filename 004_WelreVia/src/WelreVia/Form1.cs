@@ -548,7 +548,7 @@ namespace WelreVia
 			this.dataGridView_nonv.Size = new System.Drawing.Size(366, 208);
 			this.dataGridView_nonv.TabIndex = 1;
 			this.dataGridView_nonv.CellMouseLeave += new System.Windows.Forms.DataGridViewCellEventHandler(this.CellMouseLeaveEH_ClearStatusBar);
-			this.dataGridView_nonv.CellValidated += new System.Windows.Forms.DataGridViewCellEventHandler(this.CellValidatedEH_Nonv);
+			this.dataGridView_nonv.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.CellValidatedEH_Nonv);
 			this.dataGridView_nonv.CellMouseEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.CellMouseEnterEH_ShowHintInStatusBar);
 			this.dataGridView_nonv.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.CellEnterEH_Nonv);
 			// 
@@ -878,7 +878,7 @@ namespace WelreVia
 			// 
 			this.toolStripLabelFirmware.AutoSize = false;
 			this.toolStripLabelFirmware.Name = "toolStripLabelFirmware";
-			this.toolStripLabelFirmware.Size = new System.Drawing.Size(29, 32);
+			this.toolStripLabelFirmware.Size = new System.Drawing.Size(45, 32);
 			// 
 			// toolStripSecond
 			// 
@@ -1941,6 +1941,10 @@ namespace WelreVia
         /// </summary>
 		private void saveToFileToolStripMenuItem_Click(System.Object sender, System.EventArgs e){
 			System.Exception thrownException = null;
+			if(Misc.configMemWork == null){
+				RCDialogBoxControl.ShowError(this, Constant.MSG_NO_WORK_CONFIG);
+				return;
+			}
 			// The grid is copied into the working configuration before the dialog opens, so it is
 			// updated even when the user cancels.
 			this.FillConfigurationFromControls(Misc.configMemWork);
@@ -2098,6 +2102,7 @@ namespace WelreVia
 				byte _destinationByte = (byte) Galnetia.Parser.StringOrHexStringToDec(textBox_did_v.Text);
 				this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_SAVE_TO_MODULE_START);
 				Misc.connection.SeqSendVolatileMemory(_channelByte, _powerByte, _destinationByte);
+				this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_SAVE_TO_MODULE_END);
 				// With LOCK on, the selected testmode runs right after the volatile values have
 				// been sent.
 				if(this.IsTestmodeLocked){
@@ -2106,7 +2111,6 @@ namespace WelreVia
 						this.RunTestmodeWithTimelimitChecking(testmode);
 					}
 				}
-				this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_SAVE_TO_MODULE_END);
 			}
 			catch(WaitingForByteTimeoutException){
 				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_PROBLEM_WITH_LOADING_OR_SENDING_CONFIGURATION);
@@ -2403,11 +2407,14 @@ namespace WelreVia
 		/// timer_teminal_Tick then shows.
 		/// </summary>
 		private void ByteOnPortEH(object sender, ByteOnPortEventArgs e){
-			if(e.Direction == ByteOnPortDirection.SENT){
-				TerminalRTFFormater.ProcessNewByteToDisplay(e.Byte, TerminalRTFTextFormat.SENT);
-			}
-			else{
-				TerminalRTFFormater.ProcessNewByteToDisplay(e.Byte, TerminalRTFTextFormat.RECEIVED);
+			// Received bytes come on the port's thread, sent ones on the window thread.
+			lock(TerminalRTFFormater.LinesToDisplay.SyncRoot){
+				if(e.Direction == ByteOnPortDirection.SENT){
+					TerminalRTFFormater.ProcessNewByteToDisplay(e.Byte, TerminalRTFTextFormat.SENT);
+				}
+				else{
+					TerminalRTFFormater.ProcessNewByteToDisplay(e.Byte, TerminalRTFTextFormat.RECEIVED);
+				}
 			}
 		}
 
@@ -2643,6 +2650,9 @@ namespace WelreVia
         /// <param name="E">An object that contains no event data.</param>
 		private void button_testmode_go_Click(System.Object sender, System.EventArgs e){
 			Testmode testmode = (Testmode)this.comboBox_testmodes.SelectedItem;
+			if(testmode == null){
+				return;
+			}
 			// A testmode that is still on is switched off before the next one starts.
 			if(Misc.currentTestmode != null){
 				Misc.connection.Sequence(Misc.currentTestmode.SequenceOff);
