@@ -167,6 +167,7 @@ static class SpectrumAnalyserTests
         Check.Pump(300);
         Check.Equal("2", ((Label)Check.Get(info, "label_selChannelNumber")).Text, "channel");
         Check.Equal("868.25 MHz", ((Label)Check.Get(info, "label_selChannelFreq")).Text, "frequency");
+        Check.Equal("868.1 - 869.7 MHz", ((Label)Check.Get(info, "label_freqBand")).Text, "the band of the module's 16 channels");
         Check.That(((Label)Check.Get(info, "label_valCurrent")).Text.EndsWith(" dBm"), "current value");
         Check.Call(form, "toolStripButton_information_Click", form, EventArgs.Empty);
         Check.Equal(false, info.Visible, "information window hidden");
@@ -207,7 +208,7 @@ static class SpectrumAnalyserTests
         foreach (string typed in new string[] { "20", "abc", "101", "0" })
         {
             depth.Text = typed;
-            Check.Call(form, "toolStripTextBox_average_KeyPress", depth, new KeyPressEventArgs('\r'));
+            Check.Call(depth.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Enter));
         }
         Check.Equal(20, Check.Get(misc, "averagingDepth"), "depth kept from the last valid input");
         Check.Equal("20", depth.Text, "box shows the depth");

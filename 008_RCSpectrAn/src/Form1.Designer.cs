@@ -352,7 +352,7 @@ namespace RCSpectrAn
 			// 
 			this.toolStripLabel_numberOfChannels.AutoSize = false;
 			this.toolStripLabel_numberOfChannels.Name = "toolStripLabel_numberOfChannels";
-			this.toolStripLabel_numberOfChannels.Size = new System.Drawing.Size(15, 32);
+			this.toolStripLabel_numberOfChannels.Size = new System.Drawing.Size(25, 32);
 			// 
 			// toolStripButton_about
 			// 
@@ -562,6 +562,7 @@ namespace RCSpectrAn
 			this.toolStripTextBox_average.TextBoxTextAlign = HorizontalAlignment.Right;
 			this.toolStripTextBox_average.ToolTipText = "Averaging depth";
 			this.toolStripTextBox_average.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolStripTextBox_average_KeyPress);
+			this.toolStripTextBox_average.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBox_average_KeyDown);
 			// 
 			// toolStripSeparator6
 			// 
@@ -774,6 +775,7 @@ namespace RCSpectrAn
             rcAxisLabelH_bargraph_bottom.FirstValueToShow = 1;
             rcAxisLabelH_bargraph_bottom.Step = 2;
             rcAxisLabelH_bargraph_bottom.Margin = rcBarGraph.FirstBarCenterX;
+            rcAxisLabelH_bargraph_bottom.Width = panel_bargraph_inner.Width;
 
             rcBarGraph.set_Visible(Constant.MAIN_BARS_LAYER, true);
             rcBarGraph.set_Visible(Constant.AVERAGE_LAYER, false);
@@ -880,6 +882,7 @@ namespace RCSpectrAn
 		private void Form1_Resize(object sender, EventArgs e)
 		{
 			rcAxisLabelH_bargraph_bottom.Margin = rcBarGraph.FirstBarCenterX;
+			rcAxisLabelH_bargraph_bottom.Width = panel_bargraph_inner.Width;
 		}
 		
 		private void ConnectAndAcquire(RCDialogBoxControl _dlg)
@@ -910,6 +913,7 @@ namespace RCSpectrAn
 			formInfo.DeviceModel = Misc.moduleData.DeviceModel;
 			formInfo.ChannelWidth = Misc.moduleData.FrequencyChannelWidth;
 			formInfo.FirstChannelsFrequency = Misc.moduleData.FrequencyChannelFirstCenter;
+			formInfo.NumberOfChannels = Misc.moduleData.NumberOfChannels;
 			this.toolStripLabel_numberOfChannels.Text = Convert.ToString(Misc.moduleData.NumberOfChannels);
             if (Misc.moduleData.RSSIScaleMinMaxGiven == true)
 			{
@@ -1174,20 +1178,24 @@ namespace RCSpectrAn
 							}
 							newPower = newPower / ((float)depth);
 						}
-						frm.rcBarGraph.set_Item(Constant.MAIN_BARS_LAYER, i, newPower);
-						if (Misc.powerAverages[i].IsVirgin == true)
+						// Mono's drawing is not thread-safe: the bars are set on the window thread.
+						frm.Invoke((MethodInvoker) delegate
 						{
-							Misc.powerAverages[i].Set(newPower);
-						}
-						else
-						{
-							Misc.powerAverages[i].Value = newPower;
-						}
-						frm.rcBarGraph.set_Item(Constant.AVERAGE_LAYER, i, Misc.powerAverages[i].Value);
-						if (frm.rcBarGraph.get_Item(Constant.PEAKHOLD_LAYER, i) < newPower)
-						{
-							frm.rcBarGraph.set_Item(Constant.PEAKHOLD_LAYER, i, newPower);
-						}
+							frm.rcBarGraph.set_Item(Constant.MAIN_BARS_LAYER, i, newPower);
+							if (Misc.powerAverages[i].IsVirgin == true)
+							{
+								Misc.powerAverages[i].Set(newPower);
+							}
+							else
+							{
+								Misc.powerAverages[i].Value = newPower;
+							}
+							frm.rcBarGraph.set_Item(Constant.AVERAGE_LAYER, i, Misc.powerAverages[i].Value);
+							if (frm.rcBarGraph.get_Item(Constant.PEAKHOLD_LAYER, i) < newPower)
+							{
+								frm.rcBarGraph.set_Item(Constant.PEAKHOLD_LAYER, i, newPower);
+							}
+						});
 						
 						if (Misc.scanLimitEnable == true)
 						{
@@ -1366,6 +1374,18 @@ namespace RCSpectrAn
 			}
 		}
 		
+		/// <summary>
+		/// Under Mono, Enter in a ToolStripTextBox raises KeyDown but no KeyPress '\r'.
+		/// </summary>
+		private void toolStripTextBox_average_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Enter)
+			{
+				e.SuppressKeyPress = true;
+				toolStripTextBox_average_KeyPress(sender, new System.Windows.Forms.KeyPressEventArgs('\r'));
+			}
+		}
+		
 		private void InterfaceEnabler(InterfaceEnablerVariants _variant)
 		{
 			switch (_variant)
@@ -1477,7 +1497,7 @@ namespace RCSpectrAn
 
 		private void toolStripButton_DropDownOpened(object sender, EventArgs e)
 		{
-			formInfo.Close();
+			formInfo.Hide();
 		}
 	}
 }
