@@ -2447,6 +2447,8 @@ namespace WelreVia
 						break;
 					}
 					catch(WaitingForByteTimeoutException){}
+					// At a wrong rate the prompt arrives garbled, and the next rate is tried.
+					catch(OtherCharacterThanPromptReceivedException){}
 					finally{
 						Misc.connection.Reset();
 						System.Threading.Thread.Sleep(Constant.TIMEOUT_BAUD_AUTODETECTION_RESET);
