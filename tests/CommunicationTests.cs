@@ -215,7 +215,7 @@ static class CommunicationTests
     /// Connection's byte queue is not locked: now and then the prompt after the RSSI byte is lost
     /// and the wait times out, which the spectrum analyser's scan passes over. One more reading then.
     /// </summary>
-    internal static byte ReadRssi(Connection connection)
+    static byte ReadRssi(Connection connection)
     {
         try { connection.SeqGetRSSI(); }
         catch (WaitingForByteTimeoutException) { connection.SeqGetRSSI(); }
