@@ -200,26 +200,17 @@ static class CommunicationTests
         {
             connection.SeqGoToConfigurationMode();
             connection.SeqSendVolatileMemory(2, 5, 7);
-            byte strong = ReadRssi(connection);
+            connection.SeqGetRSSI();
+            byte strong = connection.AwaitedByte;
             connection.SeqChangeCurrentChannel(3);
-            byte floor = ReadRssi(connection);
+            connection.SeqGetRSSI();
+            byte floor = connection.AwaitedByte;
             Check.That(strong > floor + 50, "channel 2 is strong, channel 3 is noise: " + strong + " " + floor);
         }
         finally
         {
             Close(connection);
         }
-    }
-
-    /// <summary>
-    /// Connection's byte queue is not locked: now and then the prompt after the RSSI byte is lost
-    /// and the wait times out, which the spectrum analyser's scan passes over. One more reading then.
-    /// </summary>
-    static byte ReadRssi(Connection connection)
-    {
-        try { connection.SeqGetRSSI(); }
-        catch (WaitingForByteTimeoutException) { connection.SeqGetRSSI(); }
-        return connection.AwaitedByte;
     }
 
     public static void WaitsEndInTheirExceptions()

@@ -284,29 +284,15 @@ static class WelreViaTests
         SetText(form, "textBox_power_v", "5");
         SetText(form, "textBox_did_v", "0x07");
         Check.Call(form, "button_v_send_Click", form, EventArgs.Empty);
-        ReadRssi(form);
+        Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty);
         float strong = Convert.ToSingle(Text(form, "labelRSSIDMB"), System.Globalization.CultureInfo.InvariantCulture);
         SetText(form, "textBox_channel_v", "3");
         Check.Call(form, "button_v_send_Click", form, EventArgs.Empty);
-        ReadRssi(form);
+        Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty);
         float floor = Convert.ToSingle(Text(form, "labelRSSIDMB"), System.Globalization.CultureInfo.InvariantCulture);
         Check.That(strong > -65 && floor < -105, "RSSI in dBm of a strong and a quiet channel: " + strong + " " + floor);
         Check.That(Text(form, "labelRSSIByte") != "", "raw byte shown");
         form.Close();
-    }
-
-    /// <summary>
-    /// The RSSI button, once more when the prompt after the RSSI byte was lost (see
-    /// CommunicationTests.ReadRssi).
-    /// </summary>
-    static void ReadRssi(Form form)
-    {
-        try { Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty); }
-        catch (TargetInvocationException e)
-        {
-            if (!(e.InnerException is WaitingForByteTimeoutException)) throw;
-            Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty);
-        }
     }
 
     public static void TestModesRunTimedAndLocked()

@@ -113,14 +113,14 @@ namespace Galnetia
             // configuration dump.
             serialPort.ReadBufferSize = 256;
             serialPort.WriteBufferSize = 256;
-            // The handler runs on a SerialPort worker thread, not the UI thread, so the flags and
-            // the queue are shared across threads without locks.
+            // The handler runs on a SerialPort worker thread, not the UI thread, so the flags are
+            // shared across threads without locks and the queue is synchronized.
             serialPort.DataReceived += new SerialDataReceivedEventHandler(SerialPortDataReceivedEH);            
             flagCaptureConfigurationStart = false;
             flagCaptureConfigurationInProgress = false;
             flagIsWaitingForByte = false;
             flagInterruptWaitingForByte = false;
-            bytesToHandleQueue = new Queue();
+            bytesToHandleQueue = Queue.Synchronized(new Queue());
             lockRTSLine = false;
             timeoutByte =  3000;
             timeoutConfiguration = 4000;
