@@ -83,6 +83,7 @@ static class SpectrumAnalyserTests
         Check.PressOnNextBox("&Accept");
         form.Show();
         Check.Equal(true, form.Visible, "started");
+        Check.Equal(((Control)Check.Get(form, "panel_bargraph_inner")).Width, ((Control)Check.Get(form, "rcAxisLabelH_bargraph_bottom")).Width, "start-up axis as wide as the bars");
         form.Close();
         Check.Set(settings, "showLicenceSplash", true);
         Check.Call(settings, "LoadFromFile");
@@ -205,10 +206,14 @@ static class SpectrumAnalyserTests
         Check.Call(form, "averageToolStripMenuItem_current_Click", Check.Get(form, "averageX1ToolStripMenuItem_current"), EventArgs.Empty);
         Check.Equal(1, Check.Get(misc, "currentAveragingDepth"), "no smoothing");
         ToolStripTextBox depth = (ToolStripTextBox)Check.Get(form, "toolStripTextBox_average");
+        ToolStripDropDownItem average = (ToolStripDropDownItem)Check.Get(form, "toolStripSplitButton2");
         foreach (string typed in new string[] { "20", "abc", "101", "0" })
         {
+            // Enter typed while the drop-down is open is the drop-down's key, with the box selected.
+            average.ShowDropDown();
+            depth.Select();
             depth.Text = typed;
-            Check.Call(depth.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Check.Call(average.DropDown, "ProcessDialogKey", Keys.Enter);
         }
         Check.Equal(20, Check.Get(misc, "averagingDepth"), "depth kept from the last valid input");
         Check.Equal("20", depth.Text, "box shows the depth");

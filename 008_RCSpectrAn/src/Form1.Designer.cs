@@ -563,6 +563,7 @@ namespace RCSpectrAn
 			this.toolStripTextBox_average.ToolTipText = "Averaging depth";
 			this.toolStripTextBox_average.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolStripTextBox_average_KeyPress);
 			this.toolStripTextBox_average.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBox_average_KeyDown);
+			this.toolStripTextBox_average.Click += new System.EventHandler(this.toolStripTextBox_average_Click);
 			// 
 			// toolStripSeparator6
 			// 
@@ -812,6 +813,7 @@ namespace RCSpectrAn
             rcAxisLabelH_bargraph_bottom.FirstValueToShow = 1;
             rcAxisLabelH_bargraph_bottom.Step = 2;
             rcAxisLabelH_bargraph_bottom.Margin = rcBarGraph.FirstBarCenterX;
+            rcAxisLabelH_bargraph_bottom.Width = panel_bargraph_inner.Width;
 
             rcBarGraph.set_Visible(Constant.MAIN_BARS_LAYER, true);
             rcBarGraph.set_Visible(Constant.AVERAGE_LAYER, false);
@@ -1382,6 +1384,19 @@ namespace RCSpectrAn
 			if (e.KeyCode == Keys.Enter)
 			{
 				e.SuppressKeyPress = true;
+				toolStripTextBox_average_KeyPress(sender, new System.Windows.Forms.KeyPressEventArgs('\r'));
+			}
+		}
+		
+		/// <summary>
+		/// Under Mono, Enter in the open drop-down goes to the drop-down, which clicks the selected
+		/// box instead of raising its KeyDown. Once an input is handled the box shows the depth again,
+		/// so the click that its PerformClick raises changes nothing.
+		/// </summary>
+		private void toolStripTextBox_average_Click(object sender, System.EventArgs e)
+		{
+			if (this.toolStripTextBox_average.Text != Convert.ToString(Misc.averagingDepth))
+			{
 				toolStripTextBox_average_KeyPress(sender, new System.Windows.Forms.KeyPressEventArgs('\r'));
 			}
 		}
