@@ -118,6 +118,7 @@ static class CommunicationTests
         Check.Equal(12.5f, data.GetValue("WIDTH"), "float");
         Check.Equal("a # b\nc", data.GetValue("NAME", (byte)10), "string with a hash and a newline");
         Check.Equal(-1f, data.FrequencyChannelFirstCenter, "no frequencies");
+        Check.Equal(0, new ModuleData().NumberOfChannels, "no channels loaded");
         Check.Throws<KeyNotFoundException>(delegate { data.GetValue("HINT"); });
         data.LoadFromFile(RMD);
         Check.Equal("RC232", data.DeviceModel, "a second load replaces the first");

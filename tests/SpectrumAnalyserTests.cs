@@ -217,6 +217,7 @@ static class SpectrumAnalyserTests
         }
         Check.Equal(20, Check.Get(misc, "averagingDepth"), "depth kept from the last valid input");
         Check.Equal("20", depth.Text, "box shows the depth");
+        depth.Dispose(); // Mono's form leaves a shown drop-down's box to the finalizer, which lays it out with freed fonts at exit
         DravaRiaControl graph = Graph(form);
         Check.Call(form, "toolStripSplitButton2_ButtonClick", form, EventArgs.Empty);
         Check.Equal(true, graph.get_Visible(Average), "average shown");

@@ -30,7 +30,10 @@ namespace Galnetia
         public string DeviceModel { get { return (string)GetValue("DEVICE_MODEL"); } }
         public string FileVersion { get { return Convert.ToString(GetValue("FILE_VERSION"), CultureInfo.InvariantCulture); } }
         public byte[] LockedCells { get { return (byte[])GetValue("LOCKED_CELLS"); } }
-        public int NumberOfChannels { get { return Convert.ToInt32(GetValue("NUMBER_OF_CHANNELS")); } }
+        /// <summary>
+        /// 0 while no module data is loaded.
+        /// </summary>
+        public int NumberOfChannels { get { ModuleDataEntry _entry = Find(new ModuleDataEntry("NUMBER_OF_CHANNELS")); return (_entry == null) ? 0 : Convert.ToInt32(_entry.Value); } }
         public bool RSSITwosComplement { get { return (bool)GetValue("RSSI_TWOS_COMPLEMENT"); } }
         public float RSSIScaleFactor { get { return Convert.ToSingle(GetValue("RSSI_SCALE_FACTOR")); } }
         public float RSSIOffset { get { return Convert.ToSingle(GetValue("RSSI_OFFSET")); } }
