@@ -228,6 +228,26 @@ static class SpectrumAnalyserTests
         form.Close();
     }
 
+    public static void ADepthEnteredBeforeConnectingCoversEveryChannel()
+    {
+        Form form = Start("&Accept");
+        Check.Set(misc, "moduleData", new ModuleData());
+        ToolStripTextBox depth = (ToolStripTextBox)Check.Get(form, "toolStripTextBox_average");
+        ToolStripDropDownItem average = (ToolStripDropDownItem)Check.Get(form, "toolStripSplitButton2");
+        average.ShowDropDown();
+        depth.Select();
+        depth.Text = "12";
+        Check.Call(average.DropDown, "ProcessDialogKey", Keys.Enter);
+        depth.Dispose();
+        ((ToolStripComboBox)Check.Get(form, "toolStripComboBox_portName")).Text = Check.Port;
+        Check.Call(form, "button_connect_Click", form, EventArgs.Empty);
+        Check.Equal(true, Check.Get(misc, "isConnected"), "connected");
+        Array averages = (Array)Check.Get(misc, "powerAverages");
+        Check.Equal(16, averages.Length, "an average a channel");
+        foreach (object channel in averages) Check.Equal(12, Check.Get(channel, "depth"), "the depth entered");
+        Stop(form);
+    }
+
     public static void PauseResumeAndAbout()
     {
         Form form = Start("&Accept");

@@ -731,7 +731,7 @@ namespace RCSpectrAn
 				for (int i = 0; i < Misc.moduleData.NumberOfChannels; i++)
 				{
 					float initialValue;
-					if (Misc.powerAverages == null)
+					if (Misc.powerAverages == null || i >= Misc.powerAverages.Length)
 					{
 						initialValue = _initialValue;
 					}
