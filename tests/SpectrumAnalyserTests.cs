@@ -26,6 +26,7 @@ static class SpectrumAnalyserTests
         Check.Set(misc, "flagRSSIThreadWait", false);
         Check.Set(misc, "scanLimitEnable", false);
         Check.Set(misc, "powerAverages", null);
+        Check.Set(misc, "moduleData", new ModuleData());
         ((Connection)Check.Get(misc, "connection")).LockRTSLine = false;
         Form form = (Form)Activator.CreateInstance(program.GetType("RCSpectrAn.Form1"));
         Check.PressOnNextBox(splashButton);
@@ -36,12 +37,30 @@ static class SpectrumAnalyserTests
     static Form Connected()
     {
         Form form = Start("&Accept");
+        Connect(form);
+        return form;
+    }
+
+    static void Connect(Form form)
+    {
         ((ToolStripComboBox)Check.Get(form, "toolStripComboBox_portName")).Text = Check.Port;
         Check.Call(form, "button_connect_Click", form, EventArgs.Empty);
         Check.Equal(true, Check.Get(misc, "isConnected"), "connected");
         DravaRiaControl graph = Graph(form);
         Check.WaitUntil(delegate { return graph.get_Item(Main, 15) > -130f; }, 8000);
-        return form;
+    }
+
+    /// <summary>
+    /// Enter typed while the averaging drop-down is open is the drop-down's key, with the box selected.
+    /// </summary>
+    static void EnterDepth(Form form, string typed)
+    {
+        ToolStripTextBox depth = (ToolStripTextBox)Check.Get(form, "toolStripTextBox_average");
+        ToolStripDropDownItem average = (ToolStripDropDownItem)Check.Get(form, "toolStripSplitButton2");
+        average.ShowDropDown();
+        depth.Select();
+        depth.Text = typed;
+        Check.Call(average.DropDown, "ProcessDialogKey", Keys.Enter);
     }
 
     static void Stop(Form form)
@@ -206,15 +225,7 @@ static class SpectrumAnalyserTests
         Check.Call(form, "averageToolStripMenuItem_current_Click", Check.Get(form, "averageX1ToolStripMenuItem_current"), EventArgs.Empty);
         Check.Equal(1, Check.Get(misc, "currentAveragingDepth"), "no smoothing");
         ToolStripTextBox depth = (ToolStripTextBox)Check.Get(form, "toolStripTextBox_average");
-        ToolStripDropDownItem average = (ToolStripDropDownItem)Check.Get(form, "toolStripSplitButton2");
-        foreach (string typed in new string[] { "20", "abc", "101", "0" })
-        {
-            // Enter typed while the drop-down is open is the drop-down's key, with the box selected.
-            average.ShowDropDown();
-            depth.Select();
-            depth.Text = typed;
-            Check.Call(average.DropDown, "ProcessDialogKey", Keys.Enter);
-        }
+        foreach (string typed in new string[] { "20", "abc", "101", "0" }) EnterDepth(form, typed);
         Check.Equal(20, Check.Get(misc, "averagingDepth"), "depth kept from the last valid input");
         Check.Equal("20", depth.Text, "box shows the depth");
         depth.Dispose(); // Mono's form leaves a shown drop-down's box to the finalizer, which lays it out with freed fonts at exit
@@ -231,17 +242,9 @@ static class SpectrumAnalyserTests
     public static void ADepthEnteredBeforeConnectingCoversEveryChannel()
     {
         Form form = Start("&Accept");
-        Check.Set(misc, "moduleData", new ModuleData());
-        ToolStripTextBox depth = (ToolStripTextBox)Check.Get(form, "toolStripTextBox_average");
-        ToolStripDropDownItem average = (ToolStripDropDownItem)Check.Get(form, "toolStripSplitButton2");
-        average.ShowDropDown();
-        depth.Select();
-        depth.Text = "12";
-        Check.Call(average.DropDown, "ProcessDialogKey", Keys.Enter);
-        depth.Dispose();
-        ((ToolStripComboBox)Check.Get(form, "toolStripComboBox_portName")).Text = Check.Port;
-        Check.Call(form, "button_connect_Click", form, EventArgs.Empty);
-        Check.Equal(true, Check.Get(misc, "isConnected"), "connected");
+        EnterDepth(form, "12");
+        ((ToolStripTextBox)Check.Get(form, "toolStripTextBox_average")).Dispose();
+        Connect(form);
         Array averages = (Array)Check.Get(misc, "powerAverages");
         Check.Equal(16, averages.Length, "an average a channel");
         foreach (object channel in averages) Check.Equal(12, Check.Get(channel, "depth"), "the depth entered");
