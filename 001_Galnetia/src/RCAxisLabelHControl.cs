@@ -42,6 +42,7 @@ namespace Galnetia
             this.LinesColor = c;
 
             allowRebuild = 1;
+            Rebuild();
         }
 
         protected override void Dispose(bool disposing)
@@ -185,6 +186,7 @@ namespace Galnetia
                 }
                 x = spacing + x;
             }
+            p.Dispose();
         }
 
         private void CreateLabels()
@@ -226,9 +228,10 @@ namespace Galnetia
         {
             if (allowRebuild != 0)
             {
-                // Clear removes the previous labels; without it every rebuild would add another
-                // set.
-                Controls.Clear();
+                // Disposing each previous label frees its handle and removes it; without this
+                // every rebuild would add another set.
+                while (Controls.Count > 0)
+                    Controls[0].Dispose();
                 CreateLabels();
             }
         }
