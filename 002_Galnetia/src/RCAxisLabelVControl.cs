@@ -253,7 +253,8 @@ namespace Galnetia
 												this.Controls.Add (e);
 												if (returnVal < e.Width)
 														returnVal = e.Width;
-										}
+										} else
+												e.Dispose ();
 
 										// For a negative spacing the value falls each step, so the
 										// loop ends through the while condition rather than the
@@ -273,17 +274,22 @@ namespace Galnetia
 						Pen p = new Pen (linesColor);
 						float sl1, sl4, sr1, sr4;
 
-						// Zero small markers gives an infinite spacing here, but the inner loop
-						// then runs no times, so nothing uses it.
-						float smallMarkerSpacing = (float)(markerSpacing / (float)numberOfSmallMarkers);
+						// The small markers divide each gap into numberOfSmallMarkers + 1 parts,
+						// so the last one falls short of the next large tick.
+						float smallMarkerSpacing = (float)(markerSpacing / (float)(numberOfSmallMarkers + 1));
 
 
-						// The axis line always sits SPACING_LINE_TO_BORDER from the right edge,
-						// whatever the label side.
-						mm = this.Width - SPACING_LINE_TO_BORDER;
+						// The axis line sits SPACING_LINE_TO_BORDER from the edge away from the
+						// labels: the right edge for labels on the left, the left edge otherwise.
+						if (labelSide == RCAxisLabelVSide.LEFT)
+								mm = this.Width - SPACING_LINE_TO_BORDER;
+						else
+								mm = SPACING_LINE_TO_BORDER;
 						g.DrawLine (p, mm, 0, mm, Height);
-						if (markerSpacing == 0)
+						if (markerSpacing == 0) {
+								p.Dispose ();
 								return;
+						}
 						if (markerSpacing > 0)
 								fm = minimum;
 						else
@@ -315,14 +321,16 @@ namespace Galnetia
 										fm = markerSpacing + fm;
 								} while (fm <= maximum);
 						}
+						p.Dispose ();
 
 				}
 
 
 				private void Rebuild () {
 						if (allowRebuild) {
-								//Clear all
-								this.Controls.Clear ();
+								//Clear all; disposing a label frees its handle and removes it
+								while (this.Controls.Count > 0)
+										this.Controls [0].Dispose ();
 								//Recreate
 								CreateLabels ();
 						}
@@ -347,7 +355,9 @@ namespace Galnetia
 
 				private void RCAxisLabelVControl_Load (object sender, System.EventArgs e) {
 						// The result is kept only here; Rebuild discards the width CreateLabels
-						// returns.
+						// returns. Labels a setter or resize built before Load are replaced.
+						while (this.Controls.Count > 0)
+								this.Controls [0].Dispose ();
 						widestLabel = CreateLabels ();
 				}
 
