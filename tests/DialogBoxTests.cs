@@ -22,6 +22,13 @@ static class DialogBoxTests
         Check.Equal(3, ButtonCount(RCDialogBoxButtons.BAUD_AUTODETECTION), "BAUD_AUTODETECTION");
     }
 
+    public static void ABoxMadeEmptyKeepsAMessageSetLater()
+    {
+        RCDialogBoxControl box = new RCDialogBoxControl();
+        box.MessageText = "later";
+        Check.Equal("later", box.MessageText, "message");
+    }
+
     public static void AClickSetsTheButtonPressedAndRaisesTheEvent()
     {
         RCDialogBoxControl box = new RCDialogBoxControl("Parse?", "", RCDialogBoxButtons.SHOULD_PARSE, RCDialogBoxIcon.MODULE_QUESTION, false);

@@ -112,7 +112,13 @@ namespace Galnetia
         public Font TextFont
         {
             get { return font; }
-            set { font = value; }
+            set
+            {
+                font = value;
+                // A label already shown takes the new font at once.
+                if (label != null)
+                    label.Font = value;
+            }
         }
         
         /// <summary>
@@ -125,8 +131,10 @@ namespace Galnetia
             {
                 text = value;
                 // Setting this also updates the label that is already shown. The constructor
-                // instead copies text into the label once, in CreateLabel.
-                label.Text = value;
+                // instead copies text into the label once, in CreateLabel; a box made with the
+                // parameterless constructor has no label and only keeps the text.
+                if (label != null)
+                    label.Text = value;
             }
         }
         
@@ -175,9 +183,10 @@ namespace Galnetia
         public static void ShowError(IWin32Window _owner, string _text)
         {
             // This call is modal and blocks until a button closes the box. The caption is empty,
-            // and the result is not returned to the caller.
+            // and the result is not returned to the caller. The closed box is disposed.
             RCDialogBoxControl _box = new RCDialogBoxControl(_text, "", RCDialogBoxButtons.OK, RCDialogBoxIcon.MODULE_EXCLAMATION, false);
             _box.ShowDialog(_owner);
+            _box.Dispose();
         }
         
         /// <summary>
@@ -355,6 +364,7 @@ namespace Galnetia
             {
                 Point p = this.panel_buttons.Location;
                 p.X = (this.tableLayoutPanel1.Width - this.panel_buttons.Width) / 2;
+                this.panel_buttons.Location = p;
             }
         }
         
