@@ -1,4 +1,6 @@
 // Tests of 007_Galnetia: the DravaRia bar graph.
+using System.Drawing;
+using System.Threading;
 using Galnetia;
 
 static class BarGraphTests
@@ -48,5 +50,21 @@ static class BarGraphTests
         Check.Equal(0f, value, "no value event away from the cursor");
         graph.set_Item(1, 3, 42f);
         Check.Equal(42f, value, "value event at the cursor");
+    }
+
+    public static void ANewGraphHasItsColoursAndDrawsAGridWithoutBars()
+    {
+        DravaRiaControl graph = new DravaRiaControl();
+        Check.Equal(Color.LightBlue, graph.get_ColorFill(1), "default fill colour");
+        graph.NumberOfBars = 0;
+        Thread paint = new Thread(delegate()
+        {
+            using (Bitmap picture = new Bitmap(graph.Width, graph.Height))
+            using (Graphics g = Graphics.FromImage(picture))
+                Check.Call(graph, "DrawGrid", g);
+        });
+        paint.IsBackground = true;
+        paint.Start();
+        Check.That(paint.Join(5000), "the grid of a graph without bars is drawn");
     }
 }

@@ -47,10 +47,12 @@ namespace Galnetia
             this.Maximum = 100;
             this.Minimum = -100;
 
-            this.DefRelativeBarWidth = 70;
             this.DefColorFill = Color.LightBlue;
             this.DefColorBorder = Color.Black;
             this.DefColorThreshold = Color.MediumBlue;
+            // DefRelativeBarWidth comes after the default colours, because its CreateArrays
+            // copies them into every layer.
+            this.DefRelativeBarWidth = 70;
             
             this.ThresholdLineColor = Color.Red;
             this.GridColor = Color.Silver;
@@ -191,6 +193,8 @@ namespace Galnetia
                 if (value >= 1)
                 {
                     markerHeight = value;
+                    // Marker rectangles take their height from here.
+                    CalculateAllRectangles();
 
                     if (AutoRedraw == true) this.Invalidate();
                 }
@@ -526,6 +530,8 @@ namespace Galnetia
             set
             {
                 this.barStyle[_layer] = value;
+                // The cached rectangles take the new shape.
+                this.CalculateAllRectangles();
 
                 if (AutoRedraw == true) this.Invalidate();
             }
@@ -793,6 +799,7 @@ namespace Galnetia
             pen = new Pen(this.thresholdLineColor);
             pen.DashStyle = this.thresholdLineStyle;
             g.DrawLine(pen, 0, (int)(this.Height - y), this.Width, (int)(this.Height - y));
+            pen.Dispose();
         }
 
         private void DrawGrid(Graphics g)
@@ -826,9 +833,10 @@ namespace Galnetia
             y = (float)(this.Height - this.GetHeightForValue(y));
 
             // Vertical lines pass through bar centres every HorizontalGridSpacingB bars. With
-            // spacing 50 px and B = 2 they fall at x = 75, 175, 275 and so on.
+            // spacing 50 px and B = 2 they fall at x = 75, 175, 275 and so on. With no bars or no
+            // width the spacing is 0 and there are no vertical lines.
             x = this.FirstBarOnGridLineCenterX;
-            if (x >= 0)
+            if (x >= 0 && this.horizontalSpacing > 0)
             {
                 while (x <= this.Width)
                 {
@@ -855,6 +863,7 @@ namespace Galnetia
                     }
                 }
             }
+            pen.Dispose();
         }
         #endregion
 
@@ -930,6 +939,7 @@ namespace Galnetia
                             {
                                 System.Drawing.SolidBrush thresholdFillBrush = new System.Drawing.SolidBrush(this.get_ColorThreshold(layer));
                                 g.FillRectangle(thresholdFillBrush, r);
+                                thresholdFillBrush.Dispose();
                             }
                             else
                             {
@@ -937,6 +947,8 @@ namespace Galnetia
                                 System.Drawing.Pen edgePen = new System.Drawing.Pen(this.get_ColorBorder(layer));
                                 g.FillRectangle(fillBrush, r);
                                 g.DrawRectangle(edgePen, r.X, r.Y, r.Width, r.Height);
+                                fillBrush.Dispose();
+                                edgePen.Dispose();
                             }
                         }
                     }                    
@@ -974,6 +986,7 @@ namespace Galnetia
                     cursorUL.DashStyle = this.cursorStyle;
                     g.DrawLine(cursorUL, xCoordinate, 0, xCoordinate, this.Height);
                     g.DrawLine(cursorUL, 0, yCoordinate, this.Width, yCoordinate);
+                    cursorUL.Dispose();
                 }
             }
 
