@@ -162,6 +162,8 @@ static class CommunicationTests
             connection.SeqGoToConfigurationMode();
             Check.Equal(PinState.HIGH, connection.RTSPinState, "RTS released after the prompt");
             Check.Equal("RC232", Load(connection).GetDeviceModel(), "model read from the module");
+            connection.SeqGetRSSI();
+            Check.Throws<WaitingForByteTimeoutException>(delegate { connection.Sequence("#>", 500); });
             connection.Reset();
             connection.Sequence("a0 #.", 1000);
             Check.Equal((byte)'0', connection.AwaitedByte, "after Reset the module is in normal mode and echoes");

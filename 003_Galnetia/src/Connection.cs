@@ -157,15 +157,6 @@ namespace Galnetia
                         flagCaptureConfigurationInProgress = false;
                     }
                 }
-                else
-                {
-                    // After a finished capture, a matching byte is queued here and then queued
-                    // again below, so it is enqueued twice.
-                    if (bytesReceivedInConfigurationCapture == 256 || (bytesReceivedInConfigurationCapture == 129 && receivedByte == 62))
-                    {                        
-                        bytesToHandleQueue.Enqueue(receivedByte);                        
-                    }
-                }
                 // Every received byte is queued, including capture bytes, so waits started after a
                 // capture can see leftover bytes.
                 bytesToHandleQueue.Enqueue(lastReceivedByte);

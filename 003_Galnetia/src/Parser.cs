@@ -140,10 +140,10 @@ namespace Galnetia
                     // Double spaces produce empty tokens, and those throw CouldNotParseException.
                     s = _byteArray[i].Split(' ');
                     // An empty quoted piece ('') stands for the delimiter character itself,
-                    // emitted as the step a'.
+                    // emitted as the step a followed by the delimiter, e.g. a'.
                     if (s.Length == 1 && s[0] == "")
                     {
-                        _parsedString += "a'\n";
+                        _parsedString += "a" + _delimiter + "\n";
                         continue;
                     }
                     else
@@ -227,14 +227,14 @@ namespace Galnetia
         public static string IntToHexString(uint _ui)
         {
             string _s;
-            int _num = (int)_ui;            
+            uint _num = _ui;            
             _s = "";            
             if (_ui > 0)
             {
                 // Digits come out least significant first, so the string is reversed at the end.
                 while (_num > 0)
                 {
-                    int _hex = (int)_num % 16;
+                    int _hex = (int)(_num % 16);
                     _num = _num / 16;                    
                     switch (_hex)
                     {                        
