@@ -308,6 +308,9 @@ static class SpectrumAnalyserTests
         Check.Set(info, "FirstChannelsFrequency", -1f);
         Check.Equal(false, ((Label)Check.Get(info, "label_freqBand")).Visible, "rows hidden without frequencies");
         Check.Equal(129, info.Height, "window shrinks");
+        info.Show();
+        Application.Exit();
+        Check.Equal(true, info.IsDisposed, "an application exit closes the window");
     }
 
     public static void RssiIsScaledInTwosComplementOrNot()

@@ -752,7 +752,7 @@ namespace RCSpectrAn
 			rcBarGraph.Minimum = Misc.powerMin;
 			
 			rcBarGraph.Fill(rcBarGraph.Minimum);
-			rcBarGraph.ThresholdLevel = (float) ((rcBarGraph.Maximum - rcBarGraph.Minimum) * 0.5);
+			rcBarGraph.ThresholdLevel = (float) ((rcBarGraph.Maximum + rcBarGraph.Minimum) * 0.5);
 			
 			
 			rcBarGraph.CursorLayerIndex = Constant.MAIN_BARS_LAYER;
@@ -1036,6 +1036,7 @@ namespace RCSpectrAn
 				{
 					InterfaceEnabler(InterfaceEnablerVariants.DISCONNECTED);
 					RCDialogBoxControl.ShowError(this, "Error!\nAdditional information:\n" + ex.ToString());
+					Disconnect();
 				}
 				finally
 				{
@@ -1074,6 +1075,7 @@ namespace RCSpectrAn
 				g.FillRectangle(brush, 0, 0, left, rcBarGraph.Height);
 				int right = (int) (rcBarGraph.GetBarCenter(Misc.ScanLimitHigh) + rcBarGraph.GetBarCenter(0));
 				g.FillRectangle(brush, right, 0, rcBarGraph.Width - right, rcBarGraph.Height);
+				brush.Dispose();
 			}
 			else if (Misc.scanLimitEnable == true)
 			{
@@ -1082,6 +1084,7 @@ namespace RCSpectrAn
 				g.FillRectangle(brush, 0, 0, left, rcBarGraph.Height);
 				int right = (int) (rcBarGraph.GetBarCenter(Misc.ScanLimitHigh) + rcBarGraph.GetBarCenter(0));
 				g.FillRectangle(brush, right, 0, rcBarGraph.Width - right, rcBarGraph.Height);
+				brush.Dispose();
 			}
 			
 		}
@@ -1368,6 +1371,10 @@ namespace RCSpectrAn
 				{
 					
 				}
+				catch (OverflowException)
+				{
+					
+				}
 				finally
 				{
 					this.toolStripTextBox_average.Text = Convert.ToString(Misc.averagingDepth);
@@ -1471,6 +1478,7 @@ namespace RCSpectrAn
 			dlg.aboutText = ((string) (resources.GetObject("About.Textfile")));
 			dlg.version = Constant.APP_VERSION;
 			dlg.ShowDialog(this);
+			dlg.Dispose();
 		}
 		
 		private void Form1_Activated(object sender, EventArgs e)

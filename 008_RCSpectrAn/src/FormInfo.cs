@@ -406,10 +406,8 @@ namespace RCSpectrAn {
 					this.Text = value;
 				}
 			}
-			// The getter reads the hidden label_model, not the stored deviceModel, so it does not
-			// return what was set.
 			get {
-				return label_model.Text;
+				return deviceModel;
 			}
 		}
 
@@ -439,8 +437,10 @@ namespace RCSpectrAn {
 		}
 
 		private void FormInfo_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
-			// Cancelling the close and hiding instead keeps the form and its controls alive for
-			// reuse.
+			// Cancelling a user's or the program's close and hiding instead keeps the form and its
+			// controls alive for reuse; an application exit or a shutdown closes it.
+			if (e.CloseReason != System.Windows.Forms.CloseReason.UserClosing)
+				return;
 			e.Cancel = true;
 			this.Hide();
 		}
