@@ -142,6 +142,23 @@ static class WelreViaTests
         form.Close();
     }
 
+    public static void ATerminalLineOrAPortThatFailsIsReported()
+    {
+        Form form = Start();
+        ((ToolStripComboBox)Check.Get(form, "toolStripComboBoxPortName")).Text = Check.NewFile("");
+        Check.PressOnNextBox("&OK");
+        Check.Call(form, "comboBox_com_port_KeyPress", form, new KeyPressEventArgs('\r'));
+        Check.Equal(false, Check.Get(misc, "isConnected"), "a port that is not there");
+        ((ToolStripComboBox)Check.Get(form, "toolStripComboBoxPortName")).Text = Check.Port;
+        Check.Call(form, "comboBox_com_port_KeyPress", form, new KeyPressEventArgs('\r'));
+        Check.Equal(true, Check.Get(misc, "isConnected"), "Enter in the port field connects");
+        SetText(form, "textBox_terminal", "\u20ac");
+        Check.Call(form, "textBox_terminal_KeyPress", form, new KeyPressEventArgs('\r'));
+        Check.Call(form, "button_terminalSend_Click", form, EventArgs.Empty);
+        Check.Equal("\u20ac", Text(form, "textBox_terminal"), "a character that is no byte stays unsent");
+        form.Close();
+    }
+
     public static void TerminalSendsContinuouslyClearsAndSaves()
     {
         Form form = Connected();
@@ -295,6 +312,25 @@ static class WelreViaTests
         form.Close();
     }
 
+    public static void VolatileBoxAndRssiWithoutTheModule()
+    {
+        Form form = Start();
+        Check.Set(misc, "moduleData", null);
+        using (Check.SilentPort silent = new Check.SilentPort())
+        {
+            ((ToolStripComboBox)Check.Get(form, "toolStripComboBoxPortName")).Text = silent.Link;
+            Check.Call(form, "button_connect_Click", form, EventArgs.Empty);
+            SetText(form, "textBox_channel_v", "3");
+            Check.Call(form, "textBox_Leave_putLastValueEH", Check.Get(form, "textBox_channel_v"), EventArgs.Empty);
+            Check.Equal("3", Text(form, "textBox_channel_v"), "a value left before the module data is read is kept");
+            Check.PressOnNextBox("&OK");
+            Check.Call(form, "buttonGetRSSI_Click", form, EventArgs.Empty);
+            Check.Equal("", Text(form, "labelRSSIByte"), "no RSSI without an answer");
+            Check.Call(form, "button_connect_Click", form, EventArgs.Empty);
+        }
+        form.Close();
+    }
+
     public static void TestModesRunTimedAndLocked()
     {
         Form form = Configured();
@@ -334,6 +370,11 @@ static class WelreViaTests
         Check.Equal(false, form.Visible, "exited");
         Check.Call(settings, "LoadFromFile");
         Check.Equal(true, Check.Get(settings, "DontShowHints"), "options saved on exit");
+        Form fresh = (Form)Activator.CreateInstance(program.GetType("WelreVia.FormOptions"));
+        Check.PressOnNextBox("&Cancel");
+        fresh.ShowDialog();
+        Check.Equal(true, Check.Get(settings, "DontShowHints"), "a cancelled options box keeps the setting");
+        Check.Set(settings, "DontShowHints", false);
     }
 
     public static void BaudRateAutodetection()
@@ -404,11 +445,15 @@ static class WelreViaTests
         System.Text.Encoding.ASCII.GetBytes("RC232HP").CopyTo(bytes, 0x3C);
         File.WriteAllBytes(path, bytes);
         Check.Throws<ModelsDoNotMatchException>(delegate { Check.Call(form, "LoadConfigurationWithModelChecking", path); });
-        Check.Equal(null, Check.Get(misc, "configMemWork"), "working configuration dropped");
-        Check.PressOnNextBox("&OK");
+        Check.Equal("RC232", ((ConfigurationMemory)Check.Get(misc, "configMemWork")).GetDeviceModel(), "working configuration kept");
+        string savedPath = Check.NewFile(".rcc");
+        Check.TypeOnNextBox(savedPath, "Save");
         Check.Call(form, "saveToFileToolStripMenuItem_Click", form, EventArgs.Empty);
-        Check.Equal(true, ((Control)Check.Get(form, "button_nonv_load")).Enabled, "no working configuration to save, the program goes on");
+        ConfigurationMemory saved = new ConfigurationMemory();
+        saved.LoadFromFile(savedPath);
+        Check.Equal("RC232", saved.GetDeviceModel(), "the kept configuration is saved");
         File.Delete(path);
+        File.Delete(savedPath);
         form.Close();
     }
 }

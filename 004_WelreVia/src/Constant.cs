@@ -18,7 +18,7 @@ class Constant
     /// vanish. All these fields are public static and not readonly, so any code can reassign them
     /// at runtime.
     /// </summary>
-    public static string MSG_ERR_CONFIGMODE = "Could go into CONFIG mode!";
+    public static string MSG_ERR_CONFIGMODE = "Could not go into CONFIG mode!";
     public static string MSG_ERR_CONNECT = "Could not connect!";
     public static string MSG_ERR_COULD_NOT_PARSE = "Could not parse some sequence!";    
     public static string MSG_ERR_DISCONNECT = "Error when disconecting!";

@@ -1485,6 +1485,7 @@ namespace WelreVia
 				// The testmode is switched off while the port is still open, before Reset and
 				// Close.
 				Misc.connection.Sequence(Misc.currentTestmode.SequenceOff);
+				Misc.currentTestmode = null;
 			}
 			this.IsTestmodeLocked = false;
 			Misc.connection.Reset();
@@ -1540,11 +1541,10 @@ namespace WelreVia
 						(_indexLastEOL != this.richTextBox_terminal.TextLength - 1)){
 						this.richTextBox_terminal.AppendText(_NL);
 					}
-					// When there is no newline yet (LastIndexOf returns -1), or the last one lies
-					// within the first four characters, the selection starts at the beginning of
-					// the whole text. Otherwise it starts right after the last newline, at the
-					// beginning of the last line.
-					if(this.richTextBox_terminal.Text.LastIndexOf(_NL) < 4){
+					// When there is no newline yet (LastIndexOf returns -1), the selection starts at
+					// the beginning of the whole text. Otherwise it starts right after the last
+					// newline, at the beginning of the last line.
+					if(this.richTextBox_terminal.Text.LastIndexOf(_NL) < 0){
 						this.richTextBox_terminal.SelectionStart = 0;
 					}
 					else{
@@ -1604,9 +1604,11 @@ namespace WelreVia
 				}
 				catch(Exception exc){
 					// The line is cleared only after a successful send. On failure, the part of
-					// the line matching the exception message is selected.
-					this.textBox_terminal.SelectionStart = this.textBox_terminal.Text.IndexOf(exc.Message);
-					this.textBox_terminal.SelectionLength = exc.Message.Length;
+					// the line matching the exception message, if any, is selected.
+					if(this.textBox_terminal.Text.IndexOf(exc.Message) >= 0){
+						this.textBox_terminal.SelectionStart = this.textBox_terminal.Text.IndexOf(exc.Message);
+						this.textBox_terminal.SelectionLength = exc.Message.Length;
+					}
 				}
 			}
 		}
@@ -1673,13 +1675,23 @@ namespace WelreVia
 		
 		private void comboBox_com_port_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e){
 			if((e.KeyChar == '\r')){
-				this.Connect();
+				try{
+					this.Connect();
+				}
+				catch(Exception exc){
+					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_CONNECT + "\n\n" + exc.Message);
+				}
 			}
 		}
 
 		private void comboBox_baud_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e){
 			if((e.KeyChar == '\r')){
-				this.Connect();
+				try{
+					this.Connect();
+				}
+				catch(Exception exc){
+					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_CONNECT + "\n\n" + exc.Message);
+				}
 			}
 		}
 
@@ -1721,10 +1733,13 @@ namespace WelreVia
 				testmode.Name = (string)(Misc.moduleData.GetValue("TESTMODE", advancedMemberOffset, "NAME"));
 				testmode.SequenceOn = (string)(Misc.moduleData.GetValue("TESTMODE", testmode.Number, "SEQUENCE_ON"));
 				testmode.SequenceOff = (string)(Misc.moduleData.GetValue("TESTMODE", testmode.Number, "SEQUENCE_OFF"));
-				// HINT and DURATION share one try. A testmode without HINT therefore also skips
-				// reading DURATION and keeps whatever Testmode starts with.
+				// HINT and DURATION are optional, each in its own try; a missing one keeps whatever
+				// Testmode starts with.
 				try{
 					testmode.Hint = (string)(Misc.moduleData.GetValue("TESTMODE", testmode.Number, "HINT"));
+				}
+				catch(Exception){}
+				try{
 					testmode.Duration = (int)(Misc.moduleData.GetValue("TESTMODE", testmode.Number, "DURATION"));
 				}
 				catch(Exception){}
@@ -1842,16 +1857,14 @@ namespace WelreVia
 		private void LoadConfigurationWithModelChecking(string _filePath){
 			String _deviceModel;
 			String _exceptionMessage = null;
-			Misc.configMemWork = new Galnetia.ConfigurationMemory();
-			Misc.configMemWork.LoadFromFile(_filePath);
-			_deviceModel = Misc.configMemWork.GetDeviceModel();
+			Galnetia.ConfigurationMemory _configMemFile = new Galnetia.ConfigurationMemory();
+			_configMemFile.LoadFromFile(_filePath);
+			_deviceModel = _configMemFile.GetDeviceModel();
 			try{
 				// The file's model must equal the DEVICE_MODEL of the module data that was read
 				// for the connected module.
 				if(!_deviceModel.Equals((string)Misc.moduleData.GetValue("DEVICE_MODEL"))){
 					_exceptionMessage = Constant.MSG_ERR_WRONG_MODEL_CONF_LOAD_1 + "\n\n" + Constant.MSG_ERR_WRONG_MODEL_CONF_LOAD_2 + " " + this.toolStripLabelDeviceModel.Text + "\n" + Constant.MSG_ERR_WRONG_MODEL_CONF_LOAD_3 + " " + _deviceModel;
-					// The working configuration is dropped when the models differ.
-					Misc.configMemWork = null;
 					throw new Galnetia.ModelsDoNotMatchException(_exceptionMessage);
 				}
 			}
@@ -1860,6 +1873,8 @@ namespace WelreVia
 				// ends here and is reported as a model mismatch.
 				throw new Galnetia.ModelsDoNotMatchException(Constant.MSG_ERR_WRONG_MODEL_CONF_LOAD);
 			}
+			// Only a configuration of the connected model replaces the working one.
+			Misc.configMemWork = _configMemFile;
 		}
 
 		private void ClearControls(){
@@ -1920,6 +1935,7 @@ namespace WelreVia
 			}
 			catch(FileNotFoundException){
 				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_NO_FILE_FOR_MODEL_1 + _deviceModel + Constant.MSG_ERR_NO_FILE_FOR_MODEL_2);
+				this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_LOAD_FROM_MODULE_END);
 			}
 			catch(WaitingForByteTimeoutException){
 				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_PROBLEM_WITH_LOADING_OR_SENDING_CONFIGURATION);
@@ -2348,7 +2364,7 @@ namespace WelreVia
 				// In configuration mode (the terminal-mode button is enabled), a drop is accepted
 				// only when its first file ends in .rcc in any letter case, e.g. "SETUP.RCC". In
 				// terminal mode any drop is accepted.
-				if(Path.GetExtension(((string[])e.Data.GetData(DataFormats.FileDrop))[0].ToLower()) == ".rcc"){
+				if(e.Data.GetDataPresent(DataFormats.FileDrop) && Path.GetExtension(((string[])e.Data.GetData(DataFormats.FileDrop))[0].ToLower()) == ".rcc"){
 					e.Effect = DragDropEffects.Move;
 				}
 			}
@@ -2366,6 +2382,10 @@ namespace WelreVia
 		/// sent, parsed or as it is.
 		/// </summary>
 		private void Form1_DragDrop(System.Object sender, System.Windows.Forms.DragEventArgs e) {
+			// Only a dropped file is sent; dropped text is left alone.
+			if(!e.Data.GetDataPresent(DataFormats.FileDrop)){
+				return;
+			}
 			string _filePath = ((string[])e.Data.GetData(DataFormats.FileDrop))[0];
 			RCDialogBoxControl dial;
 			try{
@@ -2553,7 +2573,8 @@ namespace WelreVia
 			if(_enteredString == ""){ return false; }
 			if(!Galnetia.Parser.CanParse255(_enteredString)){ return false; }
 			byte _parsedValue = (byte)(Galnetia.Parser.StringOrHexStringToDec(_enteredString));
-			if(Misc.moduleData.IsValueAllowed(_mem_address, _parsedValue)){
+			// Before module data is loaded there are no model constraints.
+			if(Misc.moduleData == null || Misc.moduleData.IsValueAllowed(_mem_address, _parsedValue)){
 				return true;
 			}
 			return false;
@@ -2759,7 +2780,13 @@ namespace WelreVia
         ///	<param name="Sender">source of the event.</param>
         /// <param name="E">An object that contains no event data.</param>
 		private void buttonGetRSSI_Click(System.Object sender, System.EventArgs e) {
-			Misc.connection.SeqGetRSSI();
+			try{
+				Misc.connection.SeqGetRSSI();
+			}
+			catch(WaitingForByteTimeoutException){
+				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_TIMEOUT);
+				return;
+			}
 			Single _rssiCalculated;
             byte _rssiByte = Misc.connection.AwaitedByte;
 			this.labelRSSIByte.Text = Convert.ToString(_rssiByte);
@@ -2905,8 +2932,10 @@ namespace WelreVia
 				this.textBox_terminal.Clear();
 			}
 			catch(Exception exc){
-				this.textBox_terminal.SelectionStart = this.textBox_terminal.Text.IndexOf(exc.Message);
-				this.textBox_terminal.SelectionLength = exc.Message.Length;
+				if(this.textBox_terminal.Text.IndexOf(exc.Message) >= 0){
+					this.textBox_terminal.SelectionStart = this.textBox_terminal.Text.IndexOf(exc.Message);
+					this.textBox_terminal.SelectionLength = exc.Message.Length;
+				}
 			}
 		}
 

@@ -111,10 +111,9 @@ namespace WelreVia
         */
         public void UpdateControlsFromOptions()
         {
-            // Showing the form copies this property into AppSettings, so a caller must set
-            // DontShowHints before showing the dialog. If it is left at its false default, it
-            // resets the global setting even when the user then cancels.
-            AppSettings.DontShowHints = dontShowHints;
+            // Showing the form reads the global setting, so a cancelled dialog leaves it as it
+            // was.
+            dontShowHints = AppSettings.DontShowHints;
             checkBox_dontShowTooltips.Checked = dontShowHints;
         }
         #endregion
