@@ -261,8 +261,23 @@ static class TortaVoTests
         Check.Equal(1, Modules(form).Length, "module opened");
         Check.Equal(1, Modules(form)[0].UniqueID, "with its configuration");
         Check.Equal(true, Devices(form)[0].CheckConnection(Modules(form)[0]), "device opened with its link");
+        using (FileStream other = File.Create(path)) new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(other, new OtherProgramsData());
+        Check.TypeOnNextBox(path, "Open");
+        Check.PressOnNextBox("&OK");
+        Menu(form, "open");
+        Check.Equal(false, OtherProgramsData.Made, "another program's data is not made from the file");
+        Check.Equal(1, Modules(form).Length, "the design stays");
         File.Delete(path);
         form.Close();
+    }
+
+    [Serializable]
+    class OtherProgramsData : System.Runtime.Serialization.ISerializable
+    {
+        public static bool Made;
+        public OtherProgramsData() { }
+        OtherProgramsData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { Made = true; }
+        public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { }
     }
 
     public static void ModulesAreProgrammedAndReadBack()

@@ -66,6 +66,10 @@ namespace TortaVo
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                labelDescription.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -207,7 +211,8 @@ namespace TortaVo
         {
             InitializeComponent();
 
-            this.Image = Resources.dell_laptop_shadowed;
+            // The picture of the default type, BULB, which localType starts with.
+            this.Image = Resources.bulb_shadowed;
 
             // Replaces the label from the field initialiser. This must happen before a parent is
             // set, or the wrong label would be added to it.
@@ -302,6 +307,8 @@ namespace TortaVo
             // example, 64x64 with width 3 leaves a 58x58 hole at (3,3).
             region.Exclude(new Rectangle(CONST.SelectionRectangleWidth, CONST.SelectionRectangleWidth, Width - 2 * (CONST.SelectionRectangleWidth), Height - 2 * (CONST.SelectionRectangleWidth)));
             g.FillRegion(brush, region);
+            brush.Dispose();
+            region.Dispose();
         }
 
         #region Connections
@@ -456,11 +463,12 @@ namespace TortaVo
             // Shallow copy. The clone links to the same targets, but those targets do not link
             // back to it.
             c.connectionList = (ArrayList)this.connectionList.Clone();
+            // Type comes first, so the caption is placed on the resized control.
+            c.Type = this.Type;
             c.Description = this.Description;
             c.IsSelected = this.IsSelected;
             c.DescriptionLabelAlign = this.DescriptionLabelAlign;
             c.Location = this.Location;
-            c.Type = this.Type;
 
             return c;
         }

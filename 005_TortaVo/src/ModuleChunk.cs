@@ -612,12 +612,12 @@ namespace TortaVo
                     // The 8 by 8 marker sits 15 pixels in from the bottom-right corner; for a 64
                     // by 64 image it covers 49 to 57 on both axes. A Complete configuration draws
                     // no marker.
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Red), new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
-                    e.Graphics.DrawRectangle(new Pen(Color.White), new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
+                    e.Graphics.FillRectangle(Brushes.Red, new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
+                    e.Graphics.DrawRectangle(Pens.White, new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
                     break;
                 case ModuleChunkConfigurationStatus.Partial:
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Orange), new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
-                    e.Graphics.DrawRectangle(new Pen(Color.White), new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
+                    e.Graphics.FillRectangle(Brushes.Orange, new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
+                    e.Graphics.DrawRectangle(Pens.White, new Rectangle(new Point(Size - new Size(15, 15)), new Size(8, 8)));
                     break;
             }
 
@@ -630,11 +630,13 @@ namespace TortaVo
                 {
                     Image image2 = Properties.Resources.tick;
                     e.Graphics.DrawImage(image2, new Rectangle(new Point(Width - image2.Width - 4, Height - image2.Height - 4), image2.Size));
+                    image2.Dispose();
                 }
                 else
                 {
                     Image image2 = Properties.Resources.check;
                     e.Graphics.DrawImage(image2, new Rectangle(new Point(Width - image2.Width - 4, Height - image2.Height - 4), image2.Size));
+                    image2.Dispose();
                 }
             }
 
@@ -687,6 +689,8 @@ namespace TortaVo
             // hole is 58 by 58 at (3, 3).
             r.Exclude(new Rectangle(CONST.SelectionRectangleWidth, CONST.SelectionRectangleWidth, Width - 2 * CONST.SelectionRectangleWidth, Height - 2 * CONST.SelectionRectangleWidth));
             g.FillRegion(brush, r);
+            brush.Dispose();
+            r.Dispose();
         }
         #endregion
 

@@ -320,6 +320,7 @@ namespace TortaVo
 				pen.Color = _color;
 				g.DrawLine(pen, arrowBorderPoint1, arrowBorderPoint2);
 			}
+			pen.Dispose();
 		}
 
 		public void ThDrawArrowsAsynchProc(object parameter)
@@ -330,7 +331,8 @@ namespace TortaVo
 
 			try
 			{
-				this.DrawArrows(Graphics.FromImage(parameters.Buffer), parameters.Arrows);
+				using(Graphics g = Graphics.FromImage(parameters.Buffer))
+					this.DrawArrows(g, parameters.Arrows);
 			}
 			catch{}
 		}
@@ -406,6 +408,8 @@ namespace TortaVo
 			}
 
 			DrawArrows(e.Graphics, allArrows);
+			pen.Dispose();
+			brush.Dispose();
 
 			base.OnPaint(e);
 		}
@@ -562,6 +566,9 @@ namespace TortaVo
 
 			ArrayList allArrowsList = new ArrayList();
 
+			if(BuildArrowListStart != null)
+				BuildArrowListStart(this, new System.EventArgs());
+
 			for(indexA = 0; indexA < this.Controls.Count; indexA++)
 			{
 				if(breakBuildingArrowList)
@@ -572,9 +579,6 @@ namespace TortaVo
 				// The break flag is reset on every outer step, so a break request only takes
 				// effect if it arrives during the inner loop of the current child.
 				breakBuildingArrowList = false;
-
-				if(BuildArrowListStart != null)
-					BuildArrowListStart(this, new System.EventArgs());
 				
 				if(child != null)
 				{

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -95,11 +97,40 @@ namespace TortaVo
         public void LoadFromFile(string filePath)
         {
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DesignBinder();
             Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-            Serializer s = (Serializer)formatter.Deserialize(stream);
-            moduleChunks = s.moduleChunks;
-            customChunks = s.customChunks;
-            stream.Close();
+            try
+            {
+                Serializer s = (Serializer)formatter.Deserialize(stream);
+                moduleChunks = s.moduleChunks;
+                customChunks = s.customChunks;
+            }
+            finally
+            {
+                stream.Close();
+            }
+        }
+
+        /// <summary>
+        /// The types a design file is made of: a file naming any other type is refused before
+        /// an object of it is made.
+        /// </summary>
+        private static readonly Type[] designTypes = { typeof(Serializer), typeof(List<ModuleChunk>), typeof(List<CustomChunk>), typeof(ModuleChunk), typeof(CustomChunk), typeof(ArrayList), typeof(LabelAlign), typeof(CustomChunkType), typeof(Point) };
+
+        /// <summary>
+        /// Binds the design types only, matched by name without loading anything a file names.
+        /// </summary>
+        private sealed class DesignBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (Type type in designTypes)
+                {
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == new System.Reflection.AssemblyName(assemblyName).Name)
+                        return type;
+                }
+                throw new SerializationException("Not a design: " + typeName);
+            }
         }
 
         /// <summary>
