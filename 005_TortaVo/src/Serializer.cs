@@ -124,9 +124,10 @@ namespace TortaVo
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
+                string assembly = new System.Reflection.AssemblyName(assemblyName).Name;
                 foreach (Type type in designTypes)
                 {
-                    if (type.FullName == typeName && type.Assembly.GetName().Name == new System.Reflection.AssemblyName(assemblyName).Name)
+                    if (type.FullName == typeName && type.Assembly.GetName().Name == assembly)
                         return type;
                 }
                 throw new SerializationException("Not a design: " + typeName);
