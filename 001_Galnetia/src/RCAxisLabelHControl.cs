@@ -14,7 +14,7 @@ namespace Galnetia
         static Int32 SPACING_LABEL_TO_LINE = 6;
 
         private Container components;
-        private Int32 allowRebuild;
+        private bool allowRebuild;
         private Int32 maximum;
         private Int32 minimum;
         private Int32 firstValueToShow;
@@ -28,7 +28,7 @@ namespace Galnetia
             InitializeComponent();
             // Setters below call Rebuild, which stays off until every field is set, so labels are
             // built only once at the end.
-            allowRebuild = 0;
+            allowRebuild = false;
 
             this.Minimum = 1;
             this.Maximum = 100;
@@ -38,10 +38,9 @@ namespace Galnetia
             this.FirstValueToShow = 2;
             this.Margin = 10;
             this.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            Color c = Color.Black;
-            this.LinesColor = c;
+            this.LinesColor = Color.Black;
 
-            allowRebuild = 1;
+            allowRebuild = true;
             Rebuild();
         }
 
@@ -138,7 +137,7 @@ namespace Galnetia
             }
         }
 
-        public Font LabeslFont
+        public Font LabelsFont
         {
             get { return font; }
             set
@@ -182,9 +181,9 @@ namespace Galnetia
                 }
                 else
                 {
-                    g.DrawLine(p, x, SPACING_LINE_TO_BORDER, x, (SPACING_LINE_TO_BORDER + LINE_LENGTH_SHORT));
+                    g.DrawLine(p, x, SPACING_LINE_TO_BORDER, x, SPACING_LINE_TO_BORDER + LINE_LENGTH_SHORT);
                 }
-                x = spacing + x;
+                x += spacing;
             }
             p.Dispose();
         }
@@ -204,13 +203,11 @@ namespace Galnetia
                 spacing = 1;
             }
 
-            Single xx;
-            Int32 x = firstValueToShow;
             // The spacing formula matches DrawLines so that labels line up with the long ticks.
             Single horizontalSpacing = step * spacing;
-            xx = margin + (x - minimum) * spacing;
+            Single labelX = margin + (firstValueToShow - minimum) * spacing;
             // Labels start at firstValueToShow, so long ticks below it have no label.
-            for (i = x; i <= maximum; i = step + i)
+            for (i = firstValueToShow; i <= maximum; i += step)
             {
                 tempLbl = new Label();
                 tempLbl.Text = Convert.ToString(i);
@@ -218,15 +215,14 @@ namespace Galnetia
                 tempLbl.Size = tempLbl.PreferredSize;
                 // Each label is centred on its tick and placed below the long tick, at 6 + 12 + 6
                 // = 24 px from the top.
-                Point p = new Point((Int32)(xx - tempLbl.PreferredWidth / 2), SPACING_LINE_TO_BORDER + LINE_LENGTH_LONG + SPACING_LABEL_TO_LINE);
-                tempLbl.Location = p;
+                tempLbl.Location = new Point((Int32)(labelX - tempLbl.PreferredWidth / 2), SPACING_LINE_TO_BORDER + LINE_LENGTH_LONG + SPACING_LABEL_TO_LINE);
                 Controls.Add(tempLbl);
-                xx = xx + horizontalSpacing;
+                labelX += horizontalSpacing;
             }
         }
         private void Rebuild()
         {
-            if (allowRebuild != 0)
+            if (allowRebuild)
             {
                 // Disposing each previous label frees its handle and removes it; without this
                 // every rebuild would add another set.

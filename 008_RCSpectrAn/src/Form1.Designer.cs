@@ -161,7 +161,7 @@ namespace RCSpectrAn
 			this.rcAxisLabelH_bargraph_bottom.Anchor = ((AnchorStyles) ((AnchorStyles.Bottom | AnchorStyles.Left) | AnchorStyles.Right));
 			this.rcAxisLabelH_bargraph_bottom.FirstValueToShow = 2;
 			this.rcAxisLabelH_bargraph_bottom.Font = new System.Drawing.Font("Microsoft Sans Serif", 6.75F);
-			this.rcAxisLabelH_bargraph_bottom.LabeslFont = null;
+			this.rcAxisLabelH_bargraph_bottom.LabelsFont = null;
 			this.rcAxisLabelH_bargraph_bottom.LinesColor = System.Drawing.Color.Black;
 			this.rcAxisLabelH_bargraph_bottom.Location = new System.Drawing.Point(50, 357);
 			this.rcAxisLabelH_bargraph_bottom.Maximum = 255;
