@@ -1,4 +1,4 @@
-// Tests of 001_Galnetia: the horizontal axis labels.
+// Tests of Galnetia: the horizontal axis labels.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Galnetia;
