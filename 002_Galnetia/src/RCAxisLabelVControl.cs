@@ -173,153 +173,147 @@ namespace Galnetia
 						// Maps a value linearly to a distance up from the bottom: Minimum gives 0
 						// and Maximum gives Height. Example: Height 400, range -100..100, value 0
 						// gives 200. Equal Minimum and Maximum divide by zero.
-						return (float)((float)this.Height / ((double)maximum - minimum) * ((double)_value - minimum));
+						return (float)(this.Height / ((double)maximum - minimum) * ((double)_value - minimum));
 				}
 
 				private int GetLabelHeight () {
 						// A throwaway label measures the font's line height with sample digits.
-						Label s = new Label ();
-						s.AutoSize = true;
-						s.Font = font;
-						s.Text = "123";
-						return s.PreferredHeight;
+						Label sample = new Label ();
+						sample.AutoSize = true;
+						sample.Font = font;
+						sample.Text = "123";
+						return sample.PreferredHeight;
 				}
 
 				private int CreateLabels () {
-						float s;
-						int returnVal = 0;
-						Rectangle debounds = new Rectangle (0, 0, Width, Height);
+						float value;
+						int widest = 0;
+						Rectangle bounds = new Rectangle (0, 0, Width, Height);
 
-						Label e;
+						Label label;
 
 						if (markerSpacing == 0)
-								return returnVal;
+								return widest;
 
 						if (markerSpacing > 0)
-								s = minimum;
+								value = minimum;
 						else
-								s = maximum;
+								value = maximum;
 
 						// Truncates toward zero to snap to a multiple of the spacing, then steps
 						// one spacing back inside [Minimum, Maximum] if the snap left the range.
 						// Example: Minimum -95, spacing 10 gives -90; Minimum 95 gives 90.
-						s = (float)((int)(s / markerSpacing) * markerSpacing);
-						if (s < minimum)
-								s = markerSpacing + s;
-						else if (s > maximum)
-								s = s - markerSpacing;
+						value = (int)(value / markerSpacing) * markerSpacing;
+						if (value < minimum)
+								value += markerSpacing;
+						else if (value > maximum)
+								value -= markerSpacing;
 
-						minimumValueDrawn = s;
+						minimumValueDrawn = value;
 
 						AnchorStyles anchorStyle = AnchorStyles.Left;
 						if (labelSide != RCAxisLabelVSide.LEFT)
 								anchorStyle = AnchorStyles.Right;
 
-						if (s <= maximum) {
-								while (s >= minimum) {
-										e = new Label ();
-										e.AutoSize = true;
-										e.Font = font;
-										e.Anchor = anchorStyle;
+						if (value <= maximum) {
+								while (value >= minimum) {
+										label = new Label ();
+										label.AutoSize = true;
+										label.Font = font;
+										label.Anchor = anchorStyle;
 										if (labelSide == RCAxisLabelVSide.LEFT)
-												e.TextAlign = ContentAlignment.MiddleRight;
+												label.TextAlign = ContentAlignment.MiddleRight;
 										else
-												e.TextAlign = ContentAlignment.MiddleLeft;
+												label.TextAlign = ContentAlignment.MiddleLeft;
 
 
-										e.Text = Convert.ToString (s);
+										label.Text = Convert.ToString (value);
 										int labelPos;
 
 										if (labelSide == RCAxisLabelVSide.LEFT)
-												labelPos = this.Width - SPACING_LABEL_TO_LINE - SPACING_LINE_TO_BORDER - e.PreferredWidth;
+												labelPos = this.Width - SPACING_LABEL_TO_LINE - SPACING_LINE_TO_BORDER - label.PreferredWidth;
 										else
 												labelPos = SPACING_LINE_TO_BORDER + SPACING_LABEL_TO_LINE;
 
-										int labelHeight = 0;
-										labelHeight = e.PreferredHeight / 2;
+										int labelHeight = label.PreferredHeight / 2;
 										// Subtracts half the label height so the text is centred
 										// on its tick, not hanging below it.
-										double actualTop = (float)(this.Height - labelHeight);
+										float top = this.Height - labelHeight;
 
-										float height = (float)(actualTop - GetHeightForValue (s));
-										int ht = (int)height;
-										int lp = (int)labelPos;
-										Point pnt = new Point (lp, ht);
-										e.Location = pnt;
-										Rectangle rect = new Rectangle (lp, ht, e.PreferredWidth, e.PreferredHeight);
+										int labelTop = (int)(top - GetHeightForValue (value));
+										label.Location = new Point (labelPos, labelTop);
+										Rectangle rect = new Rectangle (labelPos, labelTop, label.PreferredWidth, label.PreferredHeight);
 										// Labels that would fall partly outside the control are
 										// skipped and do not count toward the widest width.
-										if (debounds.Contains (rect)) {
-												this.Controls.Add (e);
-												if (returnVal < e.Width)
-														returnVal = e.Width;
+										if (bounds.Contains (rect)) {
+												this.Controls.Add (label);
+												if (widest < label.Width)
+														widest = label.Width;
 										} else
-												e.Dispose ();
+												label.Dispose ();
 
 										// For a negative spacing the value falls each step, so the
 										// loop ends through the while condition rather than the
 										// break.
-										s = markerSpacing + s;
-										if (s > maximum)
+										value += markerSpacing;
+										if (value > maximum)
 												break;
 								}
 						}
-						return returnVal;
+						return widest;
 				}
 
 				private void PaintLines (Graphics g) {
-						float fm;
-						float mm;
-						int a;
+						float value;
+						float axisX;
+						int marker;
 						Pen p = new Pen (linesColor);
-						float sl1, sl4, sr1, sr4;
+						float largeLeft, smallLeft, largeRight, smallRight;
 
 						// The small markers divide each gap into numberOfSmallMarkers + 1 parts,
 						// so the last one falls short of the next large tick.
-						float smallMarkerSpacing = (float)(markerSpacing / (float)(numberOfSmallMarkers + 1));
+						float smallMarkerSpacing = markerSpacing / (numberOfSmallMarkers + 1);
 
 
 						// The axis line sits SPACING_LINE_TO_BORDER from the edge away from the
 						// labels: the right edge for labels on the left, the left edge otherwise.
 						if (labelSide == RCAxisLabelVSide.LEFT)
-								mm = this.Width - SPACING_LINE_TO_BORDER;
+								axisX = this.Width - SPACING_LINE_TO_BORDER;
 						else
-								mm = SPACING_LINE_TO_BORDER;
-						g.DrawLine (p, mm, 0, mm, Height);
+								axisX = SPACING_LINE_TO_BORDER;
+						g.DrawLine (p, axisX, 0, axisX, Height);
 						if (markerSpacing == 0) {
 								p.Dispose ();
 								return;
 						}
 						if (markerSpacing > 0)
-								fm = minimum;
+								value = minimum;
 						else
-								fm = maximum;
+								value = maximum;
 
 
 						// Starts one spacing below the snapped value so small ticks also fill the
 						// gap under the first large tick. Example: Minimum -100, spacing 10 starts
 						// at -110, drawn below the bottom edge.
-						fm = (float)((int)(fm / markerSpacing) * markerSpacing) - markerSpacing;
-						float currentHeight;
-						currentHeight = Height;
+						value = (int)(value / markerSpacing) * markerSpacing - markerSpacing;
 
-						if (fm <= maximum) {
-								sr1 = mm + LINE_WIDTH_LARGE / 2;
-								sl1 = mm - LINE_WIDTH_LARGE / 2;
+						if (value <= maximum) {
+								largeRight = axisX + LINE_WIDTH_LARGE / 2;
+								largeLeft = axisX - LINE_WIDTH_LARGE / 2;
 								do {
-										float height = (float)(currentHeight - GetHeightForValue (fm));
-										g.DrawLine (p, sl1, height, sr1, height);
+										float height = Height - GetHeightForValue (value);
+										g.DrawLine (p, largeLeft, height, largeRight, height);
 
 
-										for (a = 1; a < numberOfSmallMarkers + 1; a++) {
-												sr4 = mm + LINE_WIDTH_SMALL / 2;
-												sl4 = mm - LINE_WIDTH_SMALL / 2;
-												height = (float)(currentHeight - GetHeightForValue ((float)(a * smallMarkerSpacing + fm)));
-												g.DrawLine (p, sl4, height, sr4, height);
+										for (marker = 1; marker < numberOfSmallMarkers + 1; marker++) {
+												smallRight = axisX + LINE_WIDTH_SMALL / 2;
+												smallLeft = axisX - LINE_WIDTH_SMALL / 2;
+												height = Height - GetHeightForValue (marker * smallMarkerSpacing + value);
+												g.DrawLine (p, smallLeft, height, smallRight, height);
 										}
 
-										fm = markerSpacing + fm;
-								} while (fm <= maximum);
+										value += markerSpacing;
+								} while (value <= maximum);
 						}
 						p.Dispose ();
 
