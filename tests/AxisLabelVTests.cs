@@ -1,4 +1,4 @@
-// Tests of 002_Galnetia: the vertical axis labels.
+// Tests of Galnetia: the vertical axis labels.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
