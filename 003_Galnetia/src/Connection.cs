@@ -132,11 +132,9 @@ namespace Galnetia
         /// </summary>
         private void SerialPortDataReceivedEH(object sender, SerialDataReceivedEventArgs e)
         {
-            byte receivedByte;
             while (serialPort.BytesToRead > 0)
             {
-                receivedByte = (byte)serialPort.ReadByte();                
-                lastReceivedByte = receivedByte;
+                lastReceivedByte = (byte)serialPort.ReadByte();
                 // The first byte after a '#0' request starts a fresh 256-byte buffer and resets
                 // the count, so earlier captures cannot leak into the new one.
                 if (flagCaptureConfigurationStart == true)
@@ -147,7 +145,7 @@ namespace Galnetia
                 }
                 if (flagCaptureConfigurationInProgress == true)
                 {
-                    captureConfigurationMemoryBuffer[bytesReceivedInConfigurationCapture] = receivedByte;
+                    captureConfigurationMemoryBuffer[bytesReceivedInConfigurationCapture] = lastReceivedByte;
                     bytesReceivedInConfigurationCapture++;                    
                     // A capture ends after 256 bytes, or after 129 bytes when the last byte is 62.
                     // Only then is the buffer published.
@@ -235,17 +233,13 @@ namespace Galnetia
         ///////////////////////////////////////////////////////////////////////////
         public void Sequence(string _sequence, int _timeout, bool _downWithRTS)
         {
-            System.Timers.Timer myTimer;
+            System.Timers.Timer captureTimer;
             System.Timers.Timer waitingForByteTimer;
             string stepArgument;
             string[] sequenceSteps;
             char type;
 
-            string[] whiteCharacters = new string[4];
-            whiteCharacters[0] = "\n";
-            whiteCharacters[1] = " ";
-            whiteCharacters[2] = "\t";
-            whiteCharacters[3]  = "\r";
+            string[] whiteCharacters = { "\n", " ", "\t", "\r" };
             sequenceSteps = _sequence.Split(whiteCharacters, StringSplitOptions.RemoveEmptyEntries);
             flagSomeDataReceived = false;
             // Drives RTS active for the whole script when requested. SeqGoToConfigurationMode
@@ -320,8 +314,8 @@ namespace Galnetia
                                 break;
                             
                             case '0':  
-                                myTimer = new System.Timers.Timer(_timeout);
-                                myTimer.AutoReset = false;
+                                captureTimer = new System.Timers.Timer(_timeout);
+                                captureTimer.AutoReset = false;
                                 // The flags must be set before the '0' byte is written, so the
                                 // first byte of the reply already starts the capture.
                                 flagCaptureConfigurationStart = true;
@@ -329,10 +323,10 @@ namespace Galnetia
                                 flagInterruptWaitingForByte = false;
                                 flagIsWaitingForByte = true;
                                 WriteByteToPort(Convert.ToByte('0'));                                                
-                                myTimer.Start();
+                                captureTimer.Start();
                                 if (flagCaptureConfigurationInProgress == true)
                                 {
-                                    while (myTimer.Enabled == true && flagInterruptWaitingForByte == false)
+                                    while (captureTimer.Enabled == true && flagInterruptWaitingForByte == false)
                                     {                                    
                                         Application.DoEvents();
                                         if (flagCaptureConfigurationInProgress == false)
@@ -347,11 +341,11 @@ namespace Galnetia
                                 // capture finished or because of an interrupt. If the timer has
                                 // expired, the capture is treated as a timeout even when some
                                 // bytes arrived.
-                                if (myTimer.Enabled)
+                                if (captureTimer.Enabled)
                                 {
                                     if (flagInterruptWaitingForByte == false)
                                     {
-                                        myTimer.Stop();
+                                        captureTimer.Stop();
                                     }
                                     else
                                     {
@@ -459,14 +453,12 @@ namespace Galnetia
         ///////////////////////////////////////////////////////////////////////////
         public void SeqLoadConfigurationMemory()
         {
-            string sequence = SEQUENCES.LOAD_CONFIG_MEMORY;                              
-            Sequence(sequence, timeoutConfiguration, false);            
+            Sequence(SEQUENCES.LOAD_CONFIG_MEMORY, timeoutConfiguration, false);
         }   
         ///////////////////////////////////////////////////////////////////////////
         public void SeqSendVolatileMemory(byte _channel, byte _power, byte _destid)
         {            
-            string seq = SequenceGenerator.GenerateSequenceForVM(_channel, _power, _destid);                        
-            Sequence(seq, timeoutByte, false);            
+            Sequence(SequenceGenerator.GenerateSequenceForVM(_channel, _power, _destid), timeoutByte, false);
         }       
         ///////////////////////////////////////////////////////////////////////////
         public int SeqSendNonVolatileMemoryChanges(ConfigurationMemory _cmLoaded, ConfigurationMemory _cmToLoad, byte[] _lockedCells)
@@ -490,8 +482,7 @@ namespace Galnetia
         ///////////////////////////////////////////////////////////////////////////
         public void SeqSendNonVolatileMemory(ConfigurationMemory _cmToLoad, byte[] _lockedCells)
         {            
-            string seq = SequenceGenerator.GenerateSequenceForNonVM(_cmToLoad, _lockedCells);                                     
-            Sequence(seq, timeoutByte, false);            
+            Sequence(SequenceGenerator.GenerateSequenceForNonVM(_cmToLoad, _lockedCells), timeoutByte, false);
         }        
         ///////////////////////////////////////////////////////////////////////////  
         public void SeqChangeCurrentChannel(byte _channel)

@@ -29,7 +29,7 @@ namespace Galnetia
             for (i = 0; i < _trimmed.Length; i++)
             {
                 // Shifts in one nibble per digit: for "0x1F", 0 becomes 1, then 16 + 15 = 31.
-                _dec = ((_dec) << 4);
+                _dec = _dec << 4;
                 switch (_trimmed[(int)i])
                 {
                     case '0'        : 
@@ -129,45 +129,45 @@ namespace Galnetia
         public static string Parse(string _string, char _delimiter)
         {        
             int j;
-            string[] s;
+            string[] _numbers;
             string _parsedString = "";
-            string[] _byteArray = _string.Split(_delimiter);
+            string[] _pieces = _string.Split(_delimiter);
             uint _dec;
-            for (int i = 0; i < _byteArray.Length; i++)
+            for (int i = 0; i < _pieces.Length; i++)
             {
                 if ((i % 2) != 0)
                 {
                     // Double spaces produce empty tokens, and those throw CouldNotParseException.
-                    s = _byteArray[i].Split(' ');
+                    _numbers = _pieces[i].Split(' ');
                     // An empty quoted piece ('') stands for the delimiter character itself,
                     // emitted as the step a followed by the delimiter, e.g. a'.
-                    if (s.Length == 1 && s[0] == "")
+                    if (_numbers.Length == 1 && _numbers[0] == "")
                     {
                         _parsedString += "a" + _delimiter + "\n";
                         continue;
                     }
                     else
                     {
-                        for (j = 0; j < s.Length; j++)
+                        for (j = 0; j < _numbers.Length; j++)
                         {
                             try
                             {
-                                _dec = Convert.ToUInt32(s[j]);
+                                _dec = Convert.ToUInt32(_numbers[j]);
                             }
                             catch (Exception e)
                             {
                                 try
                                 {
-                                    _dec = HexStringToDec(s[j]);
+                                    _dec = HexStringToDec(_numbers[j]);
                                 }
                                 catch (CouldNotParseException newExp)
                                 {
-                                    throw new CouldNotParseException(s[j]);
+                                    throw new CouldNotParseException(_numbers[j]);
                                 }
                             }
                             if (_dec > 255)
                             {
-                                throw new Over255Exception(s[j]);
+                                throw new Over255Exception(_numbers[j]);
                             }
                             else
                             {
@@ -178,13 +178,13 @@ namespace Galnetia
                 }
                 else
                 {
-                    if (_byteArray[i].Length > 0)
+                    if (_pieces[i].Length > 0)
                     {
                         int k;
-                        for (k = 0; k < _byteArray[i].Length; k++)
+                        for (k = 0; k < _pieces[i].Length; k++)
                         {
                             // Convert.ToByte throws for characters above 255.
-                            _parsedString += "d" + Convert.ToByte(_byteArray[i][k]) + "\n";
+                            _parsedString += "d" + Convert.ToByte(_pieces[i][k]) + "\n";
                         }
                     }
                 }
@@ -193,7 +193,7 @@ namespace Galnetia
         }        
         public static string Parse(string _string)
         {
-            return Parse(_string, System.Convert.ToChar("'"));
+            return Parse(_string, '\'');
         }
         /// <summary>
         /// True only for decimal or 0x-hex values of 255 or less. A decimal overflow falls back to
