@@ -1,4 +1,4 @@
-// Tests of 003_Galnetia: Parser, ConfigurationMemory, ModuleData, and Connection as the programs
+// Tests of Galnetia: Parser, ConfigurationMemory, ModuleData, and Connection as the programs
 // use it, against the module stand-in.
 using System;
 using System.Collections.Generic;
