@@ -330,10 +330,9 @@ namespace Galnetia
             
             
             // Make sure the panel after "filling" it with buttons is the right size
-            Size prefferedSize = this.panel_buttons.PreferredSize;
             // The panel's size is set to fit the buttons just added, so the table cell around it
             // grows with them. For example, three vertical buttons give 88x69.
-            this.panel_buttons.Size = prefferedSize;
+            this.panel_buttons.Size = this.panel_buttons.PreferredSize;
         }
         
         
@@ -346,15 +345,13 @@ namespace Galnetia
             // When the text to be shown might be longer than the buttons that should be shown follow
             // these steps:
             // - Create panels for text and another for buttons
-            // - Make sure the panels size is the preffered for that content
+            // - Make sure the panels size is the preferred for that content
             
-            Size prefferedSize = this.panel_buttons.PreferredSize;
-            this.panel_buttons.Size = prefferedSize;
+            this.panel_buttons.Size = this.panel_buttons.PreferredSize;
             
             // The label is AutoSize, so the preferred size of panel_text follows the length of the
             // message.
-            prefferedSize = this.panel_text.PreferredSize;
-            this.panel_text.Size = prefferedSize;
+            this.panel_text.Size = this.panel_text.PreferredSize;
             
             
             // After making sure the panels size is correct, center the button panel to the
@@ -445,11 +442,8 @@ namespace Galnetia
             // Make sure the box is located in the middle of it's owner
             if (this.Owner != null)
             {
-                Point p;
                 int left;
                 int top;
-
-                p = this.Owner.Location;
 
                 // For example, an owner 400x300 with a box 200x100 gives left=100 and top=100, so
                 // the box is placed 100 pixels in from the owner's top-left corner. A box larger
@@ -457,8 +451,7 @@ namespace Galnetia
                 top = (this.Owner.Height - this.Height) / 2;
                 left = (this.Owner.Width - this.Width) / 2;
 
-                p = new Point(this.Owner.Location.X + left, p.Y + top);
-                this.Location = p;
+                this.Location = new Point(this.Owner.Location.X + left, this.Owner.Location.Y + top);
             }
         }
         #endregion
