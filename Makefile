@@ -3,7 +3,7 @@ MCS = mcs
 MCSFLAGS = -sdk:4.5 -nowarn:168,169,219,414,649,0618
 FORMS = -r:System.dll -r:System.Drawing.dll -r:System.Windows.Forms.dll
 
-GALNETIA_SRC = $(wildcard Galnetia/*.cs 006_Galnetia/src/*.cs 007_Galnetia/src/*.cs)
+GALNETIA_SRC = $(wildcard Galnetia/*.cs 007_Galnetia/src/*.cs)
 TESTS_SRC = $(wildcard tests/*.cs)
 WELREVIA_SRC = $(shell find 004_WelreVia -name '*.cs')
 RCSPECTRAN_SRC = $(shell find 008_RCSpectrAn -name '*.cs')
@@ -15,7 +15,7 @@ all: bin/Galnetia.dll bin/WelreVia.exe bin/RCSpectrAn.exe bin/TortaVo.exe bin/rt
 bin:
 	mkdir -p bin
 
-bin/RCDialogBox.MyResx.resources: 006_Galnetia/src/MyResx.resx $(PLACEHOLDERS) | bin
+bin/RCDialogBox.MyResx.resources: Galnetia/MyResx.resx $(PLACEHOLDERS) | bin
 	resgen $< $@
 
 bin/Galnetia.dll: $(GALNETIA_SRC) bin/RCDialogBox.MyResx.resources

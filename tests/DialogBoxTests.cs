@@ -1,4 +1,4 @@
-// Tests of 006_Galnetia: the dialog box and the licence splash.
+// Tests of Galnetia: the dialog box and the licence splash.
 using System.Windows.Forms;
 using Galnetia;
 
