@@ -463,23 +463,17 @@ namespace Galnetia
         /// </summary>
         public void set_Item(int _layer, int _bar_index, float _arg)
         {
-            RectangleF rect_tmp;
-
             this.value[_layer, _bar_index] = _arg;
 
-            rect_tmp = this.GetRectangleForBar(_layer, _bar_index, _arg);
-            this.rectanglesToDraw[_layer, _bar_index] = rect_tmp;
-
-            int ind;
-            ind = this.cursorBarIndex;
+            this.rectanglesToDraw[_layer, _bar_index] = this.GetRectangleForBar(_layer, _bar_index, _arg);
 
             // The event fires for a change in any layer at the cursor's bar index, not only the
             // cursor layer.
-            if (_bar_index == ind)
+            if (_bar_index == this.cursorBarIndex)
             {
                 if (OnCursorValueChanged != null)
                     OnCursorValueChanged(this, new OnCursorChangedEventArgs(  this.cursorLayerIndex,
-                                                                   ind, 
+                                                                   this.cursorBarIndex,
                                                                    this.value
                                                                    ));
             }
@@ -770,8 +764,7 @@ namespace Galnetia
             {
                 for (int j = 0; j < this.NumberOfBars; ++j)
                 {
-                    RectangleF rect_tmp = this.GetRectangleForBar(i, j, this.get_Item(i,j));
-                    this.rectanglesToDraw[i, j] = rect_tmp;
+                    this.rectanglesToDraw[i, j] = this.GetRectangleForBar(i, j, this.get_Item(i,j));
                 }
             }
         }
@@ -817,20 +810,20 @@ namespace Galnetia
             // Snaps the first horizontal line to a multiple of the spacing near Minimum. The int
             // cast truncates toward zero: with Minimum -95 and spacing 20 it gives -80, and with
             // Minimum 15 it gives 0, which is then moved up to 20.
-            y = (float)((int)(this.minimum / this.verticalGridSpacing) * this.verticalGridSpacing);
+            y = (int)(this.minimum / this.verticalGridSpacing) * this.verticalGridSpacing;
 
             if (y < this.minimum)
             {
-                y = this.verticalGridSpacing + y;
+                y += this.verticalGridSpacing;
             }
             else if (y > this.maximum)
             {
-                y = y - this.verticalGridSpacing;
+                y -= this.verticalGridSpacing;
             }
 
             // From here y is a pixel position, and each step upward subtracts the pixel height of
             // one spacing.
-            y = (float)(this.Height - this.GetHeightForValue(y));
+            y = this.Height - this.GetHeightForValue(y);
 
             // Vertical lines pass through bar centres every HorizontalGridSpacingB bars. With
             // spacing 50 px and B = 2 they fall at x = 75, 175, 275 and so on. With no bars or no
@@ -841,7 +834,7 @@ namespace Galnetia
                 while (x <= this.Width)
                 {
                     g.DrawLine(pen, x, 0, x, this.Height);
-                    x = this.horizontalGridSpacingB * this.horizontalSpacing + x;
+                    x += this.horizontalGridSpacingB * this.horizontalSpacing;
                     // If x turns negative the loop stops; it cannot fall back to the start.
                     if (x < 0)
                     {
@@ -898,13 +891,13 @@ namespace Galnetia
         {
             // THIS IS WHERE THE SHIT ACTUALLY HAPPENs
 
-            Graphics g = (Graphics)e.Graphics;
+            Graphics g = e.Graphics;
 
             GraphicsContainer container = g.BeginContainer();
             g.SetClip(e.ClipRectangle);
 
             bool somethresholds = false;
-            RectangleF intersection_rectangle = (RectangleF)e.ClipRectangle;
+            RectangleF intersection_rectangle = e.ClipRectangle;
 
             if (this.showGrid == true && this.showGridOnTop == false)
             {
@@ -963,15 +956,12 @@ namespace Galnetia
             // Mouse cursors
             if ((this.showCursor == true) && (this.cursorLayerIndex < this.numberOfLayers))
             {
-                int ind;
-                ind = this.cursorBarIndex;
-
-                if ((ind < this.numberOfBars) && (ind >= 0))
+                if ((this.cursorBarIndex < this.numberOfBars) && (this.cursorBarIndex >= 0))
                 {
                     float xCoordinate;
                     float yCoordinate;
 
-                    xCoordinate = this.GetBarCenter(ind);
+                    xCoordinate = this.GetBarCenter(this.cursorBarIndex);
 
                     yCoordinate = this.Height - this.GetHeightForValue(this.get_Item(this.cursorLayerIndex, this.cursorBarIndex));
 
