@@ -3,7 +3,7 @@ MCS = mcs
 MCSFLAGS = -sdk:4.5 -nowarn:168,169,219,414,649,0618
 FORMS = -r:System.dll -r:System.Drawing.dll -r:System.Windows.Forms.dll
 
-GALNETIA_SRC = $(wildcard Galnetia/*.cs 007_Galnetia/src/*.cs)
+GALNETIA_SRC = $(wildcard Galnetia/*.cs)
 TESTS_SRC = $(wildcard tests/*.cs)
 WELREVIA_SRC = $(shell find 004_WelreVia -name '*.cs')
 RCSPECTRAN_SRC = $(shell find 008_RCSpectrAn -name '*.cs')

@@ -1,4 +1,4 @@
-// Tests of 007_Galnetia: the DravaRia bar graph.
+// Tests of Galnetia: the DravaRia bar graph.
 using System.Drawing;
 using System.Threading;
 using Galnetia;
