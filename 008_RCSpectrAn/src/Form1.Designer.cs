@@ -714,12 +714,12 @@ namespace RCSpectrAn
 			return returnValue;
 		}
 		
-		private int TwosComplementByte(byte @byte)
+		private int TwosComplementByte(byte _byte)
 		{
-			if (@byte < 128)
-				return (@byte);
+			if (_byte < 128)
+				return _byte;
 			else
-				return (@byte - 256);
+				return _byte - 256;
 		}
 		
 		private void SetPowerAveraging(int _depth, float _initialValue)
@@ -752,7 +752,7 @@ namespace RCSpectrAn
 			rcBarGraph.Minimum = Misc.powerMin;
 			
 			rcBarGraph.Fill(rcBarGraph.Minimum);
-			rcBarGraph.ThresholdLevel = (float) ((rcBarGraph.Maximum + rcBarGraph.Minimum) * 0.5);
+			rcBarGraph.ThresholdLevel = (rcBarGraph.Maximum + rcBarGraph.Minimum) / 2;
 			
 			
 			rcBarGraph.CursorLayerIndex = Constant.MAIN_BARS_LAYER;
@@ -761,12 +761,12 @@ namespace RCSpectrAn
             rcBarGraph.set_ColorThreshold(Constant.MAIN_BARS_LAYER, Constant.THRESHOLD_COLOR);
             rcBarGraph.set_ColorFill(Constant.AVERAGE_LAYER, Constant.AVERAGE_COLOR);
             rcBarGraph.set_ColorBorder(Constant.AVERAGE_LAYER, Constant.AVERAGE_COLOR);
-            rcBarGraph.set_RelativeBarWidth(Constant.AVERAGE_LAYER, 99);
-			rcBarGraph.MarkerHeight = 2;
+            rcBarGraph.set_RelativeBarWidth(Constant.AVERAGE_LAYER, Constant.AVERAGE_WIDTH);
+			rcBarGraph.MarkerHeight = Constant.PEAKHOLD_HEIGHT;
             rcBarGraph[Constant.PEAKHOLD_LAYER] = DravaRiaBarStyle.MARKER;
             rcBarGraph.set_ColorFill(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
             rcBarGraph.set_ColorBorder(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
-            rcBarGraph.set_RelativeBarWidth(Constant.PEAKHOLD_LAYER, 80);
+            rcBarGraph.set_RelativeBarWidth(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_WIDTH);
 			
             rcAxisLabelV_bargraph_left.Minimum = rcBarGraph.Minimum;
             rcAxisLabelV_bargraph_left.Maximum = rcBarGraph.Maximum;
@@ -798,12 +798,12 @@ namespace RCSpectrAn
             rcBarGraph.set_ColorThreshold(Constant.MAIN_BARS_LAYER, Constant.THRESHOLD_COLOR);
             rcBarGraph.set_ColorFill(Constant.AVERAGE_LAYER, Constant.AVERAGE_COLOR);
             rcBarGraph.set_ColorBorder(Constant.AVERAGE_LAYER, Constant.AVERAGE_COLOR);
-            rcBarGraph.set_RelativeBarWidth(Constant.AVERAGE_LAYER, 99);
-			rcBarGraph.MarkerHeight = 2;
+            rcBarGraph.set_RelativeBarWidth(Constant.AVERAGE_LAYER, Constant.AVERAGE_WIDTH);
+			rcBarGraph.MarkerHeight = Constant.PEAKHOLD_HEIGHT;
             rcBarGraph[Constant.PEAKHOLD_LAYER] = DravaRiaBarStyle.MARKER;
             rcBarGraph.set_ColorFill(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
             rcBarGraph.set_ColorBorder(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_COLOR);
-            rcBarGraph.set_RelativeBarWidth(Constant.PEAKHOLD_LAYER, 80);
+            rcBarGraph.set_RelativeBarWidth(Constant.PEAKHOLD_LAYER, Constant.PEAKHOLD_WIDTH);
 			
             rcAxisLabelV_bargraph_left.Minimum = rcBarGraph.Minimum;
             rcAxisLabelV_bargraph_left.Maximum = rcBarGraph.Maximum;
@@ -849,7 +849,7 @@ namespace RCSpectrAn
 			
 			string[] availablePorts = Misc.connection.GetAvailablePorts();
 			System.Array.Sort(availablePorts);
-			toolStripComboBox_portName.Items.AddRange((object[]) availablePorts);
+			toolStripComboBox_portName.Items.AddRange(availablePorts);
 			if (availablePorts.Length > 0)
 			{
 				toolStripComboBox_portName.Text = availablePorts[0];
@@ -896,7 +896,7 @@ namespace RCSpectrAn
 			Misc.connection.PortName = this.toolStripComboBox_portName.Text;
 			Misc.connection.Open();
 			Misc.connection.Reset();
-			Misc.connection.SeqGoToConfigurationMode(15000);
+			Misc.connection.SeqGoToConfigurationMode(Constant.TIMEOUT_WAITING_FOR_PROMPT);
 			
 			_dlg.MessageText = Constant.DIALOG_PROMPT_RECEIVED;
 			Misc.connection.SeqLoadConfigurationMemory();
@@ -949,26 +949,26 @@ namespace RCSpectrAn
 		
 		private void SetCaption()
 		{
-			string text;
-			string t;
+			string port;
+			string stopped;
 			if (Misc.flagRSSIThreadWait == true)
 			{
-				t = " [STOPPED]";
+				stopped = " [STOPPED]";
 			}
 			else
 			{
-				t = "";
+				stopped = "";
 			}
 			
 			if (Misc.isConnected == true)
 			{
-				text = "@" + Misc.connection.PortName + " ";
+				port = "@" + Misc.connection.PortName + " ";
 			}
 			else
 			{
-				text = "";
+				port = "";
 			}
-			Text = string.Format("{0}{1}{2}", text, Constant.APP_CAPTION, t);
+			Text = string.Format("{0}{1}{2}", port, Constant.APP_CAPTION, stopped);
 		}
 		
 		private void Disconnect()
@@ -1069,7 +1069,7 @@ namespace RCSpectrAn
 			
 			 if (Misc.scanLimitDrag == true)
 			{
-				System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(25, Constant.SCANLIMIT_SHADE_COLOR));
+				System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(Constant.SCANLIMIT_SHADE_ALPHA, Constant.SCANLIMIT_SHADE_COLOR));
 				int left = (int) (rcBarGraph.GetBarCenter(Misc.ScanLimitLow) - rcBarGraph.GetBarCenter(0));
 				
 				g.FillRectangle(brush, 0, 0, left, rcBarGraph.Height);
@@ -1079,7 +1079,7 @@ namespace RCSpectrAn
 			}
 			else if (Misc.scanLimitEnable == true)
 			{
-				System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(25, Constant.SCANLIMIT_SHADE_COLOR));
+				System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(Constant.SCANLIMIT_SHADE_ALPHA, Constant.SCANLIMIT_SHADE_COLOR));
 				int left = (int) (rcBarGraph.GetBarCenter(Misc.ScanLimitLow) - rcBarGraph.GetBarCenter(0));
 				g.FillRectangle(brush, 0, 0, left, rcBarGraph.Height);
 				int right = (int) (rcBarGraph.GetBarCenter(Misc.ScanLimitHigh) + rcBarGraph.GetBarCenter(0));
@@ -1126,7 +1126,7 @@ namespace RCSpectrAn
 				rcBarGraph.ThresholdLevel = rcBarGraph.GetValueForY(e.Y);
 				if (rcBarGraph.ThresholdLevel <= rcBarGraph.Maximum && rcBarGraph.ThresholdLevel >= rcBarGraph.Minimum)
 				{
-					this.toolStripLabel_thresholdValue.Text = System.Convert.ToString(System.Math.Round((double) rcBarGraph.ThresholdLevel, 0)) + " dBm";
+					this.toolStripLabel_thresholdValue.Text = System.Convert.ToString(System.Math.Round(rcBarGraph.ThresholdLevel, 0)) + " dBm";
 				}
 				else
 				{
@@ -1139,7 +1139,7 @@ namespace RCSpectrAn
 				int newCursorBarIndex = rcBarGraph.GetNearestBarIndex(e.X);
 				if (newCursorBarIndex != prevCursorBarIndex)
 				{
-					rcBarGraph.CursorBarIndex = rcBarGraph.GetNearestBarIndex(e.X);
+					rcBarGraph.CursorBarIndex = newCursorBarIndex;
 					prevCursorBarIndex = newCursorBarIndex;
 				}
 			}
@@ -1179,9 +1179,9 @@ namespace RCSpectrAn
 							{
 								Misc.connection.SeqGetRSSI();
 								System.Threading.Thread.Sleep(1);
-								newPower = frm.ScaleRSSI(Misc.connection.AwaitedByte) + newPower;
+								newPower += frm.ScaleRSSI(Misc.connection.AwaitedByte);
 							}
-							newPower = newPower / ((float)depth);
+							newPower /= depth;
 						}
 						// Mono's drawing is not thread-safe: the bars are set on the window thread.
 						frm.Invoke((MethodInvoker) delegate
@@ -1207,9 +1207,9 @@ namespace RCSpectrAn
 							// scanning between limits
 							if (Misc.ScanLimitLow == Misc.ScanLimitHigh)
 							{
-								if (i != (int) Misc.ScanLimitLow)
+								if (i != Misc.ScanLimitLow)
 								{
-									i = (int) Misc.ScanLimitLow;
+									i = Misc.ScanLimitLow;
 									Misc.connection.SeqChangeCurrentChannel((byte) (i + 1));
 								}
 							}
@@ -1217,11 +1217,11 @@ namespace RCSpectrAn
 							{
 								//select next for scanning
 								i = i + 1;
-								if (i < (int) Misc.ScanLimitLow || i > System.Math.Min(Misc.ScanLimitHigh, Misc.moduleData.NumberOfChannels - 1))
+								if (i < Misc.ScanLimitLow || i > System.Math.Min(Misc.ScanLimitHigh, Misc.moduleData.NumberOfChannels - 1))
 								{
-									i = (int) System.Math.Max(Misc.ScanLimitLow, 0);
+									i = System.Math.Max(Misc.ScanLimitLow, 0);
 								}
-								if (i == (int) Misc.moduleData.NumberOfChannels)
+								if (i == Misc.moduleData.NumberOfChannels)
 								{
 									i = 0;
 								}
@@ -1362,7 +1362,7 @@ namespace RCSpectrAn
 				try
 				{
 					int newDepth = Convert.ToInt32(this.toolStripTextBox_average.Text);
-					if (newDepth >= 1 && newDepth <= 100)
+					if (newDepth >= 1 && newDepth <= Constant.AVERAGE_MAX_DEPTH)
 					{
 						SetPowerAveraging(newDepth, Misc.powerMin);
 					}
@@ -1440,11 +1440,8 @@ namespace RCSpectrAn
 		{
 			if (formInfo.Visible == false)
 			{
-				Point loc = this.Location;
-				Point p2 = this.Location;
-				int width = this.Width - formInfo.Width - 5;
-				Point inf_Point2 = new System.Drawing.Point(p2.X + width, loc.Y + 101);
-				formInfo.Location = inf_Point2;
+				int width = this.Width - formInfo.Width + Constant.FORMINFO_OFFSET_X;
+				formInfo.Location = new Point(this.Location.X + width, this.Location.Y + Constant.FORMINFO_OFFSET_Y);
 				formInfo.Show();
 			}
 			else
@@ -1466,13 +1463,10 @@ namespace RCSpectrAn
 		{
 			RCAboutBoxControl dlg = new RCAboutBoxControl();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager("RCSpectrAn.MyResources", System.Reflection.Assembly.GetExecutingAssembly());
-			Point loc = this.Location;
-			Point p2 = this.Location;
-			
+
 			int height = (this.Height - dlg.Height) / 2;
 			int width = (this.Width - dlg.Width) / 2;
-			Point center = new System.Drawing.Point(p2.X + width, loc.Y + height);
-			dlg.Location = center;
+			dlg.Location = new Point(this.Location.X + width, this.Location.Y + height);
 			
 			dlg.caption = Constant.ABOUT_CAPTION;
 			dlg.aboutText = ((string) (resources.GetObject("About.Textfile")));
@@ -1513,7 +1507,7 @@ namespace RCSpectrAn
 		{
 			if (e.KeyCode == Keys.F9)
 			{
-				Misc.flagRSSIThreadWait = (!Misc.flagRSSIThreadWait) == true; //toggle
+				Misc.flagRSSIThreadWait = !Misc.flagRSSIThreadWait;
 				SetCaption();
 			}
 		}

@@ -285,20 +285,17 @@ namespace RCSpectrAn {
 		}
 
 		/// <summary>
-		/// Every setter below compares against a local set to true, so the label is written
-		/// immediately only when UpdateAsynchronously is false. Otherwise the value waits for
-		/// UpdateUI.
+		/// Every setter below writes its label immediately only when UpdateAsynchronously is
+		/// false. Otherwise the value waits for UpdateUI.
 		/// </summary>
 		public float ChannelWidth {
 			set {
-				bool	OldValue = true;
-
 				channelWidth = value;
 				// The layout is always applied, even in asynchronous mode, because it changes
 				// visibility and height rather than text.
 				SetFreqLayout();
 
-				if (UpdateAsynchronously != OldValue) {
+				if (!UpdateAsynchronously) {
 					UpdateLabelsWithFrequencies();
 				}
 			}
@@ -309,12 +306,10 @@ namespace RCSpectrAn {
 		
 		public float FirstChannelsFrequency {
 			set {
-				bool  OldValue = true;
-
 				firstChannelsFrequency = value;
 				SetFreqLayout();
 
-				if (UpdateAsynchronously != OldValue) {
+				if (!UpdateAsynchronously) {
 					UpdateLabelsWithFrequencies();
 				}
 			}
@@ -325,11 +320,9 @@ namespace RCSpectrAn {
 
 		public float CurrentValue {
 			set {
-				bool  OldValue = true;
-
 				currentValue = value;
 
-				if (UpdateAsynchronously != OldValue) {
+				if (!UpdateAsynchronously) {
 					this.label_valCurrent.Text = Convert.ToString(value) + " dBm";
 				}
 			}
@@ -340,11 +333,9 @@ namespace RCSpectrAn {
 
 		public float AverageValue {
 			set {
-				bool  OldValue = true;
-
 				averageValue = value;
 
-				if (UpdateAsynchronously != OldValue) {
+				if (!UpdateAsynchronously) {
 					this.label_valAverage.Text = Convert.ToString(value) + " dBm";
 				}
 			}
@@ -355,11 +346,9 @@ namespace RCSpectrAn {
 
 		public float PeakholdValue {
 			set {
-				bool  OldValue = true;
-
 				peakholdValue = value;
 
-				if (UpdateAsynchronously != OldValue) {
+				if (!UpdateAsynchronously) {
 					this.label_valPeakhold.Text = Convert.ToString(value) + " dBm";
 				}
 			}
@@ -370,11 +359,9 @@ namespace RCSpectrAn {
 
 		public int SelectedChannelNumber {
 			set {
-				bool  OldValue = true;
-
 				selectedChannelNumber = value;
 
-				if (UpdateAsynchronously != OldValue) {
+				if (!UpdateAsynchronously) {
 					this.UpdateLabelsWithFrequencies();
 				}
 			}
@@ -398,11 +385,9 @@ namespace RCSpectrAn {
 
 		public string DeviceModel {
 			set {
-				bool OldValue = true;
-
 				deviceModel = value;
 
-				if (UpdateAsynchronously != OldValue) {
+				if (!UpdateAsynchronously) {
 					this.Text = value;
 				}
 			}
@@ -423,7 +408,7 @@ namespace RCSpectrAn {
 
 			selFreq  = (float)((selectedChannelNumber - 1) * channelWidth / 1000.0 + firstChannelsFrequency);
 			startFreq = (float)(firstChannelsFrequency - channelWidth * 0.5 / 1000.0);
-			stopFreq = (float)(((float)numberOfChannels - 0.5) * channelWidth / 1000.0 + firstChannelsFrequency);
+			stopFreq = (float)((numberOfChannels - 0.5) * channelWidth / 1000.0 + firstChannelsFrequency);
 
 			startFreq = (float)Math.Round(startFreq, 2);
 			stopFreq  = (float)Math.Round(stopFreq,  2);

@@ -21,13 +21,8 @@ namespace RCSpectrAn
 				history.Enqueue(value);
 				history.Dequeue();
 				currentAverage = 0;
-				IEnumerator enumerator = history.GetEnumerator();
-
-				if (enumerator.MoveNext()) {
-					do {
-						float val = (float)enumerator.Current;
-						currentAverage += val;
-					} while (enumerator.MoveNext());
+				foreach (float val in history) {
+					currentAverage += val;
 				}
 
 				currentAverage /= depth;
@@ -49,11 +44,8 @@ namespace RCSpectrAn
 			depth = _depth;
 			history = new Queue();
 
-			if (0 < _depth) {
-				int count = _depth;
-				do {
-					history.Enqueue(_initial_value);
-				} while (--count != 0);
+			for (int count = 0; count < _depth; count++) {
+				history.Enqueue(_initial_value);
 			}
 
 			currentAverage = _initial_value;
@@ -64,11 +56,8 @@ namespace RCSpectrAn
 			depth = _depth;
 			history = new Queue();
 
-			if (0 < _depth) {
-				int count = _depth;
-				do {
-					history.Enqueue(0.0f);
-				} while (--count != 0);
+			for (int count = 0; count < _depth; count++) {
+				history.Enqueue(0.0f);
 			}
 
 			// currentAverage is left at its default of 0 here, which matches the zero-filled
@@ -81,13 +70,8 @@ namespace RCSpectrAn
 		/// </summary>
 		public void Set(float _value) {
 			history.Clear();
-			int i = 0;
-
-			if (0 < depth) {
-				do {
-					history.Enqueue(_value);
-					i++;
-				} while (i < depth);
+			for (int i = 0; i < depth; i++) {
+				history.Enqueue(_value);
 			}
 
 			currentAverage = _value;
