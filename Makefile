@@ -6,7 +6,7 @@ FORMS = -r:System.dll -r:System.Drawing.dll -r:System.Windows.Forms.dll
 GALNETIA_SRC = $(wildcard Galnetia/*.cs)
 TESTS_SRC = $(wildcard tests/*.cs)
 WELREVIA_SRC = $(shell find 004_WelreVia -name '*.cs')
-RCSPECTRAN_SRC = $(shell find 008_RCSpectrAn -name '*.cs')
+RCSPECTRAN_SRC = $(shell find RCSpectrAn -name '*.cs')
 TORTAVO_SRC = $(shell find 005_TortaVo -name '*.cs')
 PLACEHOLDERS = resources/placeholder.png resources/placeholder16.png resources/placeholder.ico
 
@@ -31,10 +31,10 @@ bin/WelreVia.exe: $(WELREVIA_SRC) bin/Galnetia.dll bin/WelreVia.Form1.resources 
 	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll -r:Microsoft.VisualC.dll \
 		-resource:bin/WelreVia.Form1.resources,WelreVia.Form1.resources -resource:bin/WelreVia.MyResources.resources,WelreVia.MyResources.resources $(WELREVIA_SRC)
 
-bin/RCSpectrAn.Form1.resources: 008_RCSpectrAn/src/Form1.resx $(PLACEHOLDERS) | bin
+bin/RCSpectrAn.Form1.resources: RCSpectrAn/Form1.resx $(PLACEHOLDERS) | bin
 	resgen $< $@
 
-bin/RCSpectrAn.MyResources.resources: 008_RCSpectrAn/src/MyResources.resx | bin
+bin/RCSpectrAn.MyResources.resources: RCSpectrAn/MyResources.resx | bin
 	resgen $< $@
 
 bin/RCSpectrAn.exe: $(RCSPECTRAN_SRC) bin/Galnetia.dll bin/RCSpectrAn.Form1.resources bin/RCSpectrAn.MyResources.resources

@@ -1,4 +1,4 @@
-// Tests of 008_RCSpectrAn, the RC232 Spectrum Analyser: its jobs through Form1 against the module
+// Tests of RCSpectrAn, the RC232 Spectrum Analyser: its jobs through Form1 against the module
 // stand-in, then the rules they rest on.
 using System;
 using System.IO;
