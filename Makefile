@@ -28,7 +28,7 @@ bin/WelreVia.MyResources.resources: 004_WelreVia/src/MyResources.resx | bin
 	resgen $< $@
 
 bin/WelreVia.exe: $(WELREVIA_SRC) bin/Galnetia.dll bin/WelreVia.Form1.resources bin/WelreVia.MyResources.resources
-	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll -r:Microsoft.VisualC.dll \
+	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll \
 		-resource:bin/WelreVia.Form1.resources,WelreVia.Form1.resources -resource:bin/WelreVia.MyResources.resources,WelreVia.MyResources.resources $(WELREVIA_SRC)
 
 bin/RCSpectrAn.Form1.resources: RCSpectrAn/Form1.resx $(PLACEHOLDERS) | bin

@@ -71,15 +71,13 @@ public class TerminalRTFFormater
     {       
         char[] line = EMPTY_LINE.ToCharArray();        
         object[] items = _byteQueue.ToArray();
-        byte byteValue;
         
         for (int i=0, j=0; i<items.Length; ++i, j+=3)
         {                            
             string hexStr = Galnetia.Parser.IntToHexString((byte)items[i]);
             line[j] = hexStr[0]; 
             line[j+1] = hexStr[1];
-            byteValue = (byte)items[i];
-            line[i+25] = ByteToValidChar(byteValue, TerminalRTFFormater.BLANK_CHARACTER);
+            line[i+25] = ByteToValidChar((byte)items[i], TerminalRTFFormater.BLANK_CHARACTER);
         }
 
         return new String(line);        

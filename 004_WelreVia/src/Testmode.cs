@@ -15,8 +15,7 @@ class Testmode
     {
         // Strings start empty rather than null, so a partly filled Testmode can still be shown and
         // concatenated.
-        string empty = "";
-        SequenceOn = empty; SequenceOff = empty; Hint = empty; Name = empty;
+        SequenceOn = ""; SequenceOff = ""; Hint = ""; Name = "";
         Duration = 0;
         Number = 0;               
     }

@@ -1,7 +1,6 @@
 namespace WelreVia
 {
 	using Galnetia;
-    using Microsoft.VisualC;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -164,8 +163,6 @@ namespace WelreVia
 				// is rethrown.
 				base.Dispose(true);
 				throw;
-			}
-			finally{
 			}
 		}
 
@@ -1372,7 +1369,7 @@ namespace WelreVia
         /// lists the available module models and attaches the hint handlers to the controls.
         /// </summary>
 		private void Form1_Load(System.Object sender, System.EventArgs e){
-			ResourceManager Form1_ResourceType = new ResourceManager("WelreVia.MyResources", Assembly.GetExecutingAssembly());
+			ResourceManager resources = new ResourceManager("WelreVia.MyResources", Assembly.GetExecutingAssembly());
 			string[] comPortList;
 			int i;
 			comPortList = Misc.connection.GetAvailablePorts();
@@ -1384,7 +1381,7 @@ namespace WelreVia
 			this.saveFileDialog1.InitialDirectory = Environment.CurrentDirectory;
 
 			// The welcome text stays until the first Connect clears it.
-			this.richTextBox_terminal.Text = (System.String)Form1_ResourceType.GetObject("TerminalStartup.TextFile");
+			this.richTextBox_terminal.Text = (System.String)resources.GetObject("TerminalStartup.TextFile");
             // This is a string sort, so COM10 comes before COM2 because '1' sorts before '2'.
             Array.Sort(comPortList);
             this.toolStripComboBoxPortName.Items.AddRange(comPortList);
@@ -1396,7 +1393,7 @@ namespace WelreVia
 			this.Text = Constant.APP_CAPTION;
 			string[] availableModels = new String[0];
 			try{
-				availableModels = this.ListAvailabeModels();
+				availableModels = this.ListAvailableModels();
 			}
 			catch(DirectoryNotFoundException exc){
 				RCDialogBoxControl.ShowError(this, exc.Message + Constant.MSG_ERR_MODULES_DIR_NOT_FOUND_2);
@@ -1432,12 +1429,11 @@ namespace WelreVia
 			this.ProcessAppSettings();
 		}
 
-		private string[] ListAvailabeModels(){
-			String SEARCH_PATTERN = "*" + Constant.PATH_POSTFIX_MODULE_DATA; // like "*.rmd";
-			string[] filePaths = Directory.GetFiles(Constant.PATH_DIR_MODULE_DATA, SEARCH_PATTERN);
+		private string[] ListAvailableModels(){
+			String searchPattern = "*" + Constant.PATH_POSTFIX_MODULE_DATA; // like "*.rmd";
+			string[] filePaths = Directory.GetFiles(Constant.PATH_DIR_MODULE_DATA, searchPattern);
 			for (int i=0; i<filePaths.Length; i++){
 				FileInfo fileInfo = new FileInfo(filePaths[i]);
-				filePaths[i] = fileInfo.Name;
 				// This strips the extension, so "RC232.rmd" becomes "RC232". IndexOf finds the
 				// first occurrence, so "a.rmd.rmd" becomes "a".
 				filePaths[i] = fileInfo.Name.Substring(0, fileInfo.Name.IndexOf(fileInfo.Extension));
@@ -1452,7 +1448,7 @@ namespace WelreVia
 		 * Before the device is connected the terminal is cleared from the opening welcome text if that is still pending.
 		 */
 		private void Connect(){
-			ResourceManager Connect_ResourceType = new ResourceManager(typeof(Form1));
+			ResourceManager resources = new ResourceManager(typeof(Form1));
 			this.ClearTerminalFromStartupMessage();
 			// Convert.ToInt32 throws FormatException for text that is not a whole number, such as
 			// an empty baud field.
@@ -1463,7 +1459,7 @@ namespace WelreVia
 			Misc.connection.Open();
 			Misc.connection.Reset();
 			this.toolStripLabelConnection.Text = Constant.LABEL_TXT_CONNECTED;
-			this.toolStripButtonConnect.Image = ((System.Drawing.Image)(Connect_ResourceType.GetObject("picture_dummy_connected.Image")));
+			this.toolStripButtonConnect.Image = ((System.Drawing.Image)(resources.GetObject("picture_dummy_connected.Image")));
 			Misc.isConnected = true;
 			this.InterfaceEnabler(InterfaceEnablerVariants.CONNECT);
 			this.InterfaceEnabler(InterfaceEnablerVariants.MODE_TERMINAL);
@@ -1477,7 +1473,7 @@ namespace WelreVia
 		 * COM-port released and can be used by other software tools. Method is called when pressing 'disconnect from module' button.
 		 */
 		private void Disconnect(){
-			ResourceManager Disconnect_ResourceType = new ResourceManager(typeof(Form1));
+			ResourceManager resources = new ResourceManager(typeof(Form1));
 			// A pending wait for a byte is interrupted first; the waiting handlers catch
 			// WaitingInterruptedException.
 			Misc.connection.InterruptWaitingForByte();
@@ -1492,7 +1488,7 @@ namespace WelreVia
 			Misc.connection.Close();
 			Misc.moduleData = null;
 			this.toolStripLabelConnection.Text = Constant.LABEL_TXT_DISCONNECTED;
-			this.toolStripButtonConnect.Image = ((System.Drawing.Image)(Disconnect_ResourceType.GetObject("toolStripButtonConnect.Image")));
+			this.toolStripButtonConnect.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButtonConnect.Image")));
 			Misc.isConnected = false;
 			this.InterfaceEnabler(InterfaceEnablerVariants.DISCONNECT);
 			this.Text = Constant.APP_CAPTION;
@@ -1508,16 +1504,12 @@ namespace WelreVia
 		 * Connects to the module, or disconnects from it when already connected.
 		 */
 		private void button_connect_Click(System.Object sender, System.EventArgs e){
-			Exception thrownException = null;
 			try{
 				if(!Misc.isConnected){ this.Connect(); }
 				else{ this.Disconnect(); }
 			}
 			catch(Exception exc){
-				thrownException = exc;
-				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_CONNECT + "\n\n" + thrownException.Message);
-			}
-			finally{
+				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_CONNECT + "\n\n" + exc.Message);
 			}
 		}
 
@@ -1527,77 +1519,72 @@ namespace WelreVia
 		/// last tick.
 		/// </summary>
 		private void timer_teminal_Tick(System.Object sender, System.EventArgs e){
-			bool _lastSegmentInTheLineWasFull = true;
 			Queue _queue = TerminalRTFFormater.LinesToDisplay;
-			if(_queue.Count > 0){
-				do{
-					TerminalRTFText _terminalRTFText = (TerminalRTFText)_queue.Dequeue();
-					this.richTextBox_terminal.SelectionStart = this.richTextBox_terminal.TextLength;
-					Int32 _indexLastEOL = this.richTextBox_terminal.Text.LastIndexOf(_NL);
-					// A change of format (received, sent, other) starts a new line unless the text
-					// already ends with a newline. On an empty box LastIndexOf gives -1 and
-					// TextLength - 1 is -1 too, so nothing is added before the first segment.
-					if((Misc.terminalsLastFormat != _terminalRTFText.Format) &&
-						(_indexLastEOL != this.richTextBox_terminal.TextLength - 1)){
-						this.richTextBox_terminal.AppendText(_NL);
-					}
-					// When there is no newline yet (LastIndexOf returns -1), the selection starts at
-					// the beginning of the whole text. Otherwise it starts right after the last
-					// newline, at the beginning of the last line.
-					if(this.richTextBox_terminal.Text.LastIndexOf(_NL) < 0){
-						this.richTextBox_terminal.SelectionStart = 0;
+			while(_queue.Count > 0){
+				TerminalRTFText _terminalRTFText = (TerminalRTFText)_queue.Dequeue();
+				this.richTextBox_terminal.SelectionStart = this.richTextBox_terminal.TextLength;
+				Int32 _indexLastEOL = this.richTextBox_terminal.Text.LastIndexOf(_NL);
+				// A change of format (received, sent, other) starts a new line unless the text
+				// already ends with a newline. On an empty box LastIndexOf gives -1 and
+				// TextLength - 1 is -1 too, so nothing is added before the first segment.
+				if((Misc.terminalsLastFormat != _terminalRTFText.Format) &&
+					(_indexLastEOL != this.richTextBox_terminal.TextLength - 1)){
+					this.richTextBox_terminal.AppendText(_NL);
+				}
+				// When there is no newline yet (LastIndexOf returns -1), the selection starts at
+				// the beginning of the whole text. Otherwise it starts right after the last
+				// newline, at the beginning of the last line.
+				if(this.richTextBox_terminal.Text.LastIndexOf(_NL) < 0){
+					this.richTextBox_terminal.SelectionStart = 0;
+				}
+				else{
+					this.richTextBox_terminal.SelectionStart = this.richTextBox_terminal.Text.LastIndexOf(_NL) + 1;
+				}
+				// The selection runs from the start of the last line over at most 100
+				// characters. The SelectedText assignment below replaces that part of the last
+				// line with the segment's text instead of appending after it. Directly after a
+				// newline the selection is empty, so the text is simply appended.
+				this.richTextBox_terminal.SelectionLength = 100;
+				switch(_terminalRTFText.Format){
+					case TerminalRTFTextFormat.RECEIVED:
+						this.richTextBox_terminal.SelectionBackColor = Constant.COLOR_TERMINAL_TEXT_RECEIVED_BACK;
+						break;
+					case TerminalRTFTextFormat.SENT:
+						this.richTextBox_terminal.SelectionBackColor = Constant.COLOR_TERMINAL_TEXT_SEND_BACK;
+						break;
+					default:
+						this.richTextBox_terminal.SelectionBackColor = Color.White;
+						break;
+				}
+				this.richTextBox_terminal.SelectedText = _terminalRTFText.Text;
+				// A newline follows exactly those segments marked LineFull.
+				if(_terminalRTFText.LineFull){
+					this.richTextBox_terminal.AppendText(_NL);
+				}
+				Misc.terminalsLastFormat = _terminalRTFText.Format;
+
+				// The view scrolls to the end only when the line count differs from the one at
+				// the last scroll. Segments that only extend the last line do not move the
+				// view.
+				if(this.richTextBox_terminal.Lines.Length != LinesLast){
+					Int32 _caretPositionForView;
+					if(this.richTextBox_terminal.TextLength > 0){
+						_caretPositionForView = this.richTextBox_terminal.TextLength - 1;
 					}
 					else{
-						this.richTextBox_terminal.SelectionStart = this.richTextBox_terminal.Text.LastIndexOf(_NL) + 1;
+						_caretPositionForView = 0;
 					}
-					// The selection runs from the start of the last line over at most 100
-					// characters. The SelectedText assignment below replaces that part of the last
-					// line with the segment's text instead of appending after it. Directly after a
-					// newline the selection is empty, so the text is simply appended.
-					this.richTextBox_terminal.SelectionLength = 100;
-					switch(_terminalRTFText.Format){
-						case TerminalRTFTextFormat.RECEIVED:
-							this.richTextBox_terminal.SelectionBackColor = Constant.COLOR_TERMINAL_TEXT_RECEIVED_BACK;
-							break;
-						case TerminalRTFTextFormat.SENT:
-							this.richTextBox_terminal.SelectionBackColor = Constant.COLOR_TERMINAL_TEXT_SEND_BACK;
-							break;
-						default:
-							this.richTextBox_terminal.SelectionBackColor = Color.White;
-							break;
-					}
-					this.richTextBox_terminal.SelectedText = _terminalRTFText.Text;
-					// The flag is never changed in this method, so a newline follows exactly those
-					// segments marked LineFull.
-					if(_terminalRTFText.LineFull == _lastSegmentInTheLineWasFull){
-						this.richTextBox_terminal.AppendText(_NL);
-					}
-					Misc.terminalsLastFormat = _terminalRTFText.Format;
-
-					// The view scrolls to the end only when the line count differs from the one at
-					// the last scroll. Segments that only extend the last line do not move the
-					// view.
-					if(this.richTextBox_terminal.Lines.Length != LinesLast){
-						Int32 _caretPositionForView;
-						if(this.richTextBox_terminal.TextLength > 0){
-							_caretPositionForView = this.richTextBox_terminal.TextLength - 1;
-						}
-						else{
-							_caretPositionForView = 0;
-						}
-						this.richTextBox_terminal.SelectionStart = _caretPositionForView;
-						this.richTextBox_terminal.SelectionLength = 0;
-						this.richTextBox_terminal.ScrollToCaret();
-						LinesLast = this.richTextBox_terminal.Lines.Length;
-					}
+					this.richTextBox_terminal.SelectionStart = _caretPositionForView;
+					this.richTextBox_terminal.SelectionLength = 0;
+					this.richTextBox_terminal.ScrollToCaret();
+					LinesLast = this.richTextBox_terminal.Lines.Length;
 				}
-				while(_queue.Count > 0);
 			}
 		}
 
 		private void textBox_terminal_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e){
 			// '\r' is the character the Enter key produces.
-			if((e.KeyChar == '\r')){
+			if(e.KeyChar == '\r'){
 				try{
 					this.SendFromTerminalLine(this.textBox_terminal.Text);
 					this.textBox_terminal.Clear();
@@ -1619,7 +1606,6 @@ namespace WelreVia
 		 */
 		private void button_mode_config_Click(System.Object sender, System.EventArgs e){
 			RCDialogBoxControl dial = new RCDialogBoxControl(Constant.DIALOG_PROMPT, "", RCDialogBoxButtons.NONE, RCDialogBoxIcon.MODULE_PROMPT, true);
-			Exception thrownException = null;
 			// The dialog is modeless, so this method can go on talking to the module; the finally
 			// closes it on every path.
 			dial.Show(this);
@@ -1628,7 +1614,7 @@ namespace WelreVia
 				// The button stays disabled during the wait so it cannot be pressed again. Every
 				// failure path calls MODE_TERMINAL, which enables it again.
 				this.toolStripButtonConfigurationMode.Enabled = false;
-				Misc.connection.SeqGoToConfigurationMode(15000);
+				Misc.connection.SeqGoToConfigurationMode(Constant.TIMEOUT_GO_TO_CONFIG_MODE);
 				this.InterfaceEnabler(InterfaceEnablerVariants.MODE_CONFIGURATION);
 				this.button_nonv_load.Focus();
 			}
@@ -1644,8 +1630,7 @@ namespace WelreVia
 				this.InterfaceEnabler(InterfaceEnablerVariants.MODE_TERMINAL);
 			}
 			catch(Exception exc) {
-				thrownException = exc;
-				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_CONFIGMODE + "\n\n" + thrownException.Message);
+				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_CONFIGMODE + "\n\n" + exc.Message);
 				this.InterfaceEnabler(InterfaceEnablerVariants.MODE_TERMINAL);
 			}
 			finally{
@@ -1674,7 +1659,7 @@ namespace WelreVia
 		}
 		
 		private void comboBox_com_port_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e){
-			if((e.KeyChar == '\r')){
+			if(e.KeyChar == '\r'){
 				try{
 					this.Connect();
 				}
@@ -1685,7 +1670,7 @@ namespace WelreVia
 		}
 
 		private void comboBox_baud_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e){
-			if((e.KeyChar == '\r')){
+			if(e.KeyChar == '\r'){
 				try{
 					this.Connect();
 				}
@@ -1700,7 +1685,6 @@ namespace WelreVia
 		 * Switches off a running testmode, releases the testmode lock and resets the module.
 		*/
 		private void button_mode_terminal_Click(System.Object sender, System.EventArgs e){
-			Exception thrownException = null;
 			try{
 				if(Misc.currentTestmode != null){
 					Misc.connection.Sequence(Misc.currentTestmode.SequenceOff);
@@ -1713,10 +1697,7 @@ namespace WelreVia
 				this.labelRSSIDMB.Text = "";
 			}
 			catch(Exception exc){
-				thrownException = exc;
-				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_UNEXPECTED + "\n\n" + thrownException.Message);
-			}
-			finally{
+				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_UNEXPECTED + "\n\n" + exc.Message);
 			}
 		}
 
@@ -1728,9 +1709,8 @@ namespace WelreVia
 				Testmode testmode = new Testmode();
 				// Testmodes in the module data are numbered from 1: with NUMBER 3 the entries 1, 2
 				// and 3 are read.
-				byte advancedMemberOffset = (byte)(i + 1);
-				testmode.Number = advancedMemberOffset;
-				testmode.Name = (string)(Misc.moduleData.GetValue("TESTMODE", advancedMemberOffset, "NAME"));
+				testmode.Number = (byte)(i + 1);
+				testmode.Name = (string)(Misc.moduleData.GetValue("TESTMODE", testmode.Number, "NAME"));
 				testmode.SequenceOn = (string)(Misc.moduleData.GetValue("TESTMODE", testmode.Number, "SEQUENCE_ON"));
 				testmode.SequenceOff = (string)(Misc.moduleData.GetValue("TESTMODE", testmode.Number, "SEQUENCE_OFF"));
 				// HINT and DURATION are optional, each in its own try; a missing one keeps whatever
@@ -1900,9 +1880,7 @@ namespace WelreVia
 		// */
 		private void button_nonv_load_Click(System.Object sender, System.EventArgs e){
 			string _deviceModel;
-			Exception thrownException = null;
 			string _filePath = null;
-			thrownException = null;
 			_deviceModel = "";
 			this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_LOAD_FROM_MODULE_START);
 			// The grid, hints and testmode list are emptied first, so PrepareDataGrid and
@@ -1944,9 +1922,8 @@ namespace WelreVia
 			}
 			catch(WaitingInterruptedException){}
 			catch(Exception exc){
-				thrownException = exc;
 				this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_LOAD_FROM_MODULE_END);
-				throw thrownException;
+				throw exc;
 			}
 		}
 
@@ -1956,7 +1933,6 @@ namespace WelreVia
         /// <param name="E">An object that contains no event data.</param>
         /// </summary>
 		private void saveToFileToolStripMenuItem_Click(System.Object sender, System.EventArgs e){
-			System.Exception thrownException = null;
 			if(Misc.configMemWork == null){
 				RCDialogBoxControl.ShowError(this, Constant.MSG_NO_WORK_CONFIG);
 				return;
@@ -1972,10 +1948,7 @@ namespace WelreVia
 					Misc.configMemWork.SaveToFile(saveFileDialog1.FileName);
 				}
 				catch(Exception exc){
-					thrownException = exc;
-					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_SAVE_FILE + "\n\n" + thrownException.Message);
-				}
-				finally{
+					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_SAVE_FILE + "\n\n" + exc.Message);
 				}
 			}
 		}
@@ -1989,14 +1962,11 @@ namespace WelreVia
 		private void aboutToolStripMenuItem_Click(System.Object sender, System.EventArgs e){
 			RCAboutBoxControl aboutbox = new RCAboutBoxControl();
 			ResourceManager resourceAbout = new ResourceManager("WelreVia.MyResources", Assembly.GetExecutingAssembly());
-			Point threadLocation = this.Location;
-			Point point = this.Location;
 			// This centres the box on the window. Example: a 725 × 576 window and a 300 × 200 box
 			// give offsets 212 and 188. A box larger than the window gives negative offsets.
 			Int32 _y = (this.Height - aboutbox.Height) / 2;
 			Int32 _x = (this.Width - aboutbox.Width) / 2;
-			point = new Point(threadLocation.X + _x, threadLocation.Y + _y);
-			aboutbox.Location = point;
+			aboutbox.Location = new Point(this.Location.X + _x, this.Location.Y + _y);
 			aboutbox.caption = Constant.ABOUT_CAPTION;
 			aboutbox.aboutText = (System.String)resourceAbout.GetObject("About.TextFile");
 			aboutbox.version = Constant.APP_VERSION;
@@ -2033,8 +2003,6 @@ namespace WelreVia
 				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_PROBLEM_WITH_LOADING_OR_SENDING_CONFIGURATION);
 				this.Disconnect();
 			}
-			finally{
-			}
 		}
 
         /// <summary>
@@ -2043,7 +2011,6 @@ namespace WelreVia
         /// <param name="Sender">source of the event.</param>
         /// <param name="E">An object that contains no event data.</param>
 		private void loadFromFileToolStripMenuItem_Click(System.Object sender, System.EventArgs e){
-			System.Exception thrownException = null;
 			openFileDialog1.Filter = "Configuration memory files (*.rcc)|*.rcc|All files (*.*)|*.*";
 			openFileDialog1.FilterIndex = 1;
 			openFileDialog1.RestoreDirectory = true;
@@ -2059,10 +2026,7 @@ namespace WelreVia
 					}
 				}
 				catch(Exception exc){
-					thrownException = exc;
-					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_LOAD_FILE + "\n\n" + thrownException.Message);
-				}
-				finally{
+					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_LOAD_FILE + "\n\n" + exc.Message);
 				}
 			}
 		}
@@ -2109,7 +2073,6 @@ namespace WelreVia
         /// <param name="E">An object that contains no event data.</param>
 		private void button_v_send_Click(System.Object sender, System.EventArgs e){
 			Testmode testmode = null;
-			Exception thrownException = null;
 			try{
 				// All three values are parsed before the controls are disabled, so a parse error
 				// leaves the interface as it was.
@@ -2139,11 +2102,8 @@ namespace WelreVia
 				RCDialogBoxControl.ShowError(this, Constant.MSG_PUT_VALID_VALUE);
 			}
 			catch(Exception exc){
-				thrownException = exc;
 				this.InterfaceEnabler(InterfaceEnablerVariants.CONFIG_SAVE_TO_MODULE_END);
-				throw thrownException;
-			}
-			finally{
+				throw exc;
 			}
 		}
 
@@ -2324,8 +2284,7 @@ namespace WelreVia
         /// </summary>
 		private void saveTerminalToolStripMenuItem_Click(System.Object sender, System.EventArgs e){
 			BinaryWriter writer = null;
-			Int32 iii;
-			char[] charArray = null;
+			Int32 i;
 			saveFileDialog1.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
 			saveFileDialog1.FilterIndex = 1;
 			saveFileDialog1.RestoreDirectory = true;
@@ -2333,12 +2292,11 @@ namespace WelreVia
 				try{
 					writer = new BinaryWriter(File.Open(saveFileDialog1.FileName, FileMode.Create));
 					try{
-						for(iii = 0; iii < this.richTextBox_terminal.Lines.Length; iii++){
-							charArray = this.richTextBox_terminal.Lines[iii].ToCharArray();
+						for(i = 0; i < this.richTextBox_terminal.Lines.Length; i++){
 							// Write(char[]) encodes the characters with the writer's default UTF-8
 							// encoding. Unlike Write(string), it adds no length prefix, so the
 							// file is plain text.
-							writer.Write(charArray);
+							writer.Write(this.richTextBox_terminal.Lines[i].ToCharArray());
 							// Every line, including the last, ends with CR LF (0x0D 0x0A), while
 							// the RichTextBox itself separates lines with LF only.
 							writer.Write((byte)0x0D);
@@ -2351,8 +2309,6 @@ namespace WelreVia
 				}
 				catch(Exception exc){
 					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_SAVE_FILE + "\n\n" + exc.Message);
-				}
-				finally{
 				}
 			}
 		}
@@ -2543,18 +2499,14 @@ namespace WelreVia
 			TextBox _textBox = (TextBox)(sender);
 			// A sender other than the three boxes keeps address 0x00.
 			byte _mem_address = 0x00;
-			try{
-				if((_textBox == this.textBox_channel_v)){
-					_mem_address = Galnetia.PARAM_ADDR.RF_CHANNEL;
-				}
-				else if((_textBox == this.textBox_did_v)){
-					_mem_address = Galnetia.PARAM_ADDR.DESTINATION_ID;
-				}
-				else if((_textBox == this.textBox_power_v)){
-					_mem_address = Galnetia.PARAM_ADDR.RF_POWER;
-				}
+			if(_textBox == this.textBox_channel_v){
+				_mem_address = Galnetia.PARAM_ADDR.RF_CHANNEL;
 			}
-			finally{
+			else if(_textBox == this.textBox_did_v){
+				_mem_address = Galnetia.PARAM_ADDR.DESTINATION_ID;
+			}
+			else if(_textBox == this.textBox_power_v){
+				_mem_address = Galnetia.PARAM_ADDR.RF_POWER;
 			}
 			// An invalid or empty value puts back the text the box had when it got focus.
 			if(!this.CheckIfEnteredValueIsValid(_mem_address, _textBox.Text)){
@@ -2590,16 +2542,16 @@ namespace WelreVia
         /// <param name="Sender">source of the event.</param>
         /// <param name="E">An object that contains no event data.</param>
 		private void button_rts_disable_Click(System.Object sender, System.EventArgs e){
-			ResourceManager Button_rts_ResourceType = new ResourceManager(typeof(Form1));
+			ResourceManager resources = new ResourceManager(typeof(Form1));
 			if(!Misc.connection.LockRTSLine){
 				// The pin is set HIGH before the lock is switched on.
 				Misc.connection.RTSPinState = Galnetia.PinState.HIGH;
 				Misc.connection.LockRTSLine = true;
-				this.toolStripButtonDisableRTS.Image = ((System.Drawing.Image)(Button_rts_ResourceType.GetObject("picture_dummy_rts_lock.Image")));
+				this.toolStripButtonDisableRTS.Image = ((System.Drawing.Image)(resources.GetObject("picture_dummy_rts_lock.Image")));
 			}
 			else{
 				Misc.connection.LockRTSLine = false;
-				this.toolStripButtonDisableRTS.Image = ((System.Drawing.Image)(Button_rts_ResourceType.GetObject("toolStripButtonDisableRTS.Image")));
+				this.toolStripButtonDisableRTS.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButtonDisableRTS.Image")));
 			}
 		}
 
@@ -2712,8 +2664,6 @@ namespace WelreVia
 				catch(FileNotFoundException){
 					RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_NO_FILE_FOR_MODEL_1 + _deviceModel + Constant.MSG_ERR_NO_FILE_FOR_MODEL_2);
 				}
-				finally{
-				}
 			}
 			else{
 				RCDialogBoxControl.ShowError(this, Constant.MSG_ERR_NO_MODEL);
@@ -2798,15 +2748,15 @@ namespace WelreVia
 					// -56, giving -74 + 0.5 × -56 = -102.0. Read unsigned, it gives -74 + 0.5 ×
 					// 200 = 26.0. The result is rounded to one decimal and printed under the "en"
 					// culture set in Form1_Load, so with a decimal point.
-					double _multiplied = ((double)Misc.moduleData.RSSIScaleFactor) * (Single)(this.TwosComplementByte(_rssiByte));
+					double _multiplied = ((double)Misc.moduleData.RSSIScaleFactor) * this.TwosComplementByte(_rssiByte);
 					_rssiCalculated = (Single)(Misc.moduleData.RSSIOffset + _multiplied);
-					_rssiCalculated = (Single)Math.Round((double)_rssiCalculated, 1);
+					_rssiCalculated = (Single)Math.Round(_rssiCalculated, 1);
 					this.labelRSSIDMB.Text = Convert.ToString(_rssiCalculated);
 				}
 				else{
-					double _multiplied = ((double)Misc.moduleData.RSSIScaleFactor) * (Single)(_rssiByte);
+					double _multiplied = ((double)Misc.moduleData.RSSIScaleFactor) * _rssiByte;
 					_rssiCalculated = (Single)(Misc.moduleData.RSSIOffset + _multiplied);
-                    _rssiCalculated = (Single)Math.Round((double)_rssiCalculated, 1);
+                    _rssiCalculated = (Single)Math.Round(_rssiCalculated, 1);
 					this.labelRSSIDMB.Text = Convert.ToString(_rssiCalculated);
 				}
 			}
@@ -2814,10 +2764,10 @@ namespace WelreVia
 		}
 
 		private int TwosComplementByte(byte _byte){
-			if(_byte >= (byte)0x80){
+			if(_byte >= 0x80){
 				// Example: 0xC8 (200) gives -56, 0x80 gives -128 and 0xFF gives -1, while 0x7F
 				// stays 127.
-				return (Int32)_byte - 256;
+				return _byte - 256;
 			}
 			return _byte;
 		}
@@ -2827,9 +2777,9 @@ namespace WelreVia
         /// </summary>
         ///	<param name="_testmode">the testmode to run.</param>
 		private void RunTestmodeWithTimelimitChecking(Testmode _testmode) {
-			System.Timers.Timer t1 = new System.Timers.Timer();
-			t1.AutoReset = false;
-			RCDialogBoxControl d;
+			System.Timers.Timer durationTimer = new System.Timers.Timer();
+			durationTimer.AutoReset = false;
+			RCDialogBoxControl waitDialog;
 			int _duration = _testmode.Duration;
 			// A Duration of zero or less switches the testmode on without a time limit. It then
 			// stays on until terminal mode, GO, disconnect or closing the form sends its
@@ -2837,45 +2787,45 @@ namespace WelreVia
 			if (_duration > 0) {
 				// Timer intervals are in milliseconds, so a Duration of 5000 keeps the testmode on
 				// for 5 seconds.
-				t1.Interval = (double)_duration;
+				durationTimer.Interval = _duration;
 				// The confirmation is asked once per process because the flag is static. Only a
 				// Yes clears it, so after a No the next timed run asks again.
 				if(askUserNextTestmodeRun == true){
-					RCDialogBoxControl d1 = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_SPLASH, "", RCDialogBoxButtons.YES_NO, RCDialogBoxIcon.MODULE_QUESTION, false);
-					d1.ShowDialog(this);
-					if(d1.ButtonPressed != RCDialogBoxButtonPressed.YES){
+					RCDialogBoxControl confirmation = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_SPLASH, "", RCDialogBoxButtons.YES_NO, RCDialogBoxIcon.MODULE_QUESTION, false);
+					confirmation.ShowDialog(this);
+					if(confirmation.ButtonPressed != RCDialogBoxButtonPressed.YES){
 						this.Enabled = true;
 						return;
 					}
 					askUserNextTestmodeRun = false;
 				}
 				this.Enabled = false;
-				d = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_WAIT, "", RCDialogBoxButtons.OK, RCDialogBoxIcon.MODULE, true);
-				d.Show(this);
+				waitDialog = new RCDialogBoxControl(Constant.DIALOG_TESTMODE_WAIT, "", RCDialogBoxButtons.OK, RCDialogBoxIcon.MODULE, true);
+				waitDialog.Show(this);
 				Misc.currentTestmode = _testmode;
 				if(Misc.currentTestmode != null){
 					Misc.connection.Sequence(Misc.currentTestmode.SequenceOn);
 				}
-				t1.Interval = (double)_testmode.Duration;
-				t1.Start();
-				if(d.Visible == true){//Duration is not over
+				durationTimer.Interval = _testmode.Duration;
+				durationTimer.Start();
+				if(waitDialog.Visible == true){//Duration is not over
 					// With AutoReset false, System.Timers.Timer sets Enabled to false after its
 					// single Elapsed. This loop therefore pumps messages until the duration ends
 					// or the user closes the wait dialog. DoEvents keeps that dialog responsive
 					// while the form itself is disabled.
-					while(t1.Enabled == true){
+					while(durationTimer.Enabled == true){
 						Application.DoEvents();
-						if(d.Visible != true){
+						if(waitDialog.Visible != true){
 							break;//break, because testmode stop was forced by user
 						}
 					}
 				}
-				t1.Stop();
+				durationTimer.Stop();
 				this.Enabled = true;
-				if(d.Visible == false){
+				if(waitDialog.Visible == false){
 					this.BringToFront();
 				}
-				d.Close();
+				waitDialog.Close();
 				// Terminal mode sends the SequenceOff, clears Misc.currentTestmode and resets the
 				// module. This ends a timed testmode whether it ran out or the user stopped it.
 				this.button_mode_terminal_Click(this, new System.EventArgs());
