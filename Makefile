@@ -5,7 +5,7 @@ FORMS = -r:System.dll -r:System.Drawing.dll -r:System.Windows.Forms.dll
 
 GALNETIA_SRC = $(wildcard Galnetia/*.cs)
 TESTS_SRC = $(wildcard tests/*.cs)
-WELREVIA_SRC = $(shell find 004_WelreVia -name '*.cs')
+WELREVIA_SRC = $(shell find WelreVia -name '*.cs')
 RCSPECTRAN_SRC = $(shell find RCSpectrAn -name '*.cs')
 TORTAVO_SRC = $(shell find 005_TortaVo -name '*.cs')
 PLACEHOLDERS = resources/placeholder.png resources/placeholder16.png resources/placeholder.ico
@@ -21,10 +21,10 @@ bin/RCDialogBox.MyResx.resources: Galnetia/MyResx.resx $(PLACEHOLDERS) | bin
 bin/Galnetia.dll: $(GALNETIA_SRC) bin/RCDialogBox.MyResx.resources
 	$(MCS) $(MCSFLAGS) -target:library -out:$@ $(FORMS) -resource:bin/RCDialogBox.MyResx.resources,RCDialogBox.MyResx.resources $(GALNETIA_SRC)
 
-bin/WelreVia.Form1.resources: 004_WelreVia/src/WelreVia/Form1.resx $(PLACEHOLDERS) | bin
+bin/WelreVia.Form1.resources: WelreVia/Form1.resx $(PLACEHOLDERS) | bin
 	resgen $< $@
 
-bin/WelreVia.MyResources.resources: 004_WelreVia/src/MyResources.resx | bin
+bin/WelreVia.MyResources.resources: WelreVia/MyResources.resx | bin
 	resgen $< $@
 
 bin/WelreVia.exe: $(WELREVIA_SRC) bin/Galnetia.dll bin/WelreVia.Form1.resources bin/WelreVia.MyResources.resources

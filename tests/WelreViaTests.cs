@@ -1,4 +1,4 @@
-// Tests of 004_WelreVia, the RC232 Configuration and Communication Tool: its jobs through Form1
+// Tests of WelreVia, the RC232 Configuration and Communication Tool: its jobs through Form1
 // against the module stand-in, then the rules they rest on.
 using System;
 using System.Collections;
