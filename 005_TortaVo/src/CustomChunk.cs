@@ -216,7 +216,7 @@ namespace TortaVo
 
             // Replaces the label from the field initialiser. This must happen before a parent is
             // set, or the wrong label would be added to it.
-            this.labelDescription = DescriptionLabel.CreateDecriptionLabel();
+            this.labelDescription = DescriptionLabel.CreateDescriptionLabel();
 
             // UserPaint is needed for OnPaint to draw the image. The other two flags paint
             // off-screen in one pass to avoid flicker.

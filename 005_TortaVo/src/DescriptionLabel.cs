@@ -18,7 +18,7 @@ namespace TortaVo
         /// Creates a label which show up the name of the custom device
         /// </summary>
         /// <returns>A formatted label</returns>
-        public static Label CreateDecriptionLabel()
+        public static Label CreateDescriptionLabel()
         {
              Label descriptionLabel = new Label();
              descriptionLabel.AutoSize = true;

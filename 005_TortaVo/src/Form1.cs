@@ -237,7 +237,7 @@ namespace TortaVo
         private void AddChunk(Control chunk)
         {
             chunk.Location = panelWorkspace.ClickLocationLeft;
-            panelWorkspace.Add((object)chunk);
+            panelWorkspace.Add(chunk);
             panelWorkspace.SelectNone();
             (chunk as ISelectable).IsSelected = true;
             infoPanelModuleChunk.BindModules(SelectedModules);

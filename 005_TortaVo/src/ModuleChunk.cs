@@ -77,7 +77,7 @@ namespace TortaVo
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 
             // set module label for this control (in this constructor and not in the initialise component because it is not handled by the Designer in any way
-            labelDescription = DescriptionLabel.CreateDecriptionLabel();
+            labelDescription = DescriptionLabel.CreateDescriptionLabel();
         }
 
         protected override void Dispose(bool disposing)
@@ -213,7 +213,7 @@ namespace TortaVo
         }
         #endregion
 
-        #region Configuartion properties (getters & setters)
+        #region Configuration properties (getters & setters)
         /// <summary>
         /// get and sets the system ID (this can be either in range -1 to 255)
         /// </summary>
@@ -1299,19 +1299,19 @@ namespace TortaVo
 
             while (selected.Count > 0)
             {
-                int SID = (selected[0] as ModuleChunk).SystemID;
-                int CH = (selected[0] as ModuleChunk).Channel;
-                string MODEL = (selected[0] as ModuleChunk).Model;
-                ArrayList all = new ArrayList();
-                ArrayList remove = new ArrayList();
+                int groupSystemID = (selected[0] as ModuleChunk).SystemID;
+                int groupChannel = (selected[0] as ModuleChunk).Channel;
+                string groupModel = (selected[0] as ModuleChunk).Model;
+                ArrayList selectedInGroup = new ArrayList();
+                ArrayList group = new ArrayList();
                 foreach (ModuleChunk m in _allModules)
                 {
-                    if (m.SystemID == SID && m.Channel == CH && m.Model == MODEL)
+                    if (m.SystemID == groupSystemID && m.Channel == groupChannel && m.Model == groupModel)
                     {
-                        remove.Add(m);
+                        group.Add(m);
                         if (m.IsSelected)
                         {
-                            all.Add(m);
+                            selectedInGroup.Add(m);
                         }
                     }
                 }
@@ -1321,11 +1321,11 @@ namespace TortaVo
                 // itself, so the selected list shrinks on every pass and the while loop ends. This
                 // removal must stay ahead of the skip checks below, or a skipped group would be
                 // picked again forever.
-                foreach (ModuleChunk m in all)
+                foreach (ModuleChunk m in selectedInGroup)
                 {
                     selected.Remove(m);
                 }
-                foreach (ModuleChunk m in remove)
+                foreach (ModuleChunk m in group)
                 {
                     // && binds tighter than ||, so this reads (unselected and has an ID) or
                     // (selected and has an ID and _unknownOnly). The ID of a selected module is
@@ -1339,15 +1339,15 @@ namespace TortaVo
 
                 // Groups with an unset system ID, channel or model are skipped after their members
                 // have left the selected list, so those modules keep their IDs and stay selected.
-                if (SID < 0) continue; // skip new modules
-                if (CH < 1) continue; // skip free models
-                if (MODEL == "") continue; // skip free models
+                if (groupSystemID < 0) continue; // skip new modules
+                if (groupChannel < 1) continue; // skip free models
+                if (groupModel == "") continue; // skip free models
 
                 // Example: if the group has unselected IDs 0 and 1, _startingUID is 0 and two
                 // selected modules have ID -1, those two get 2 and 3.
                 int nextID = _startingUID;
                 // assign new unused ids
-                foreach (ModuleChunk m in all)
+                foreach (ModuleChunk m in selectedInGroup)
                 {
                     // check whether ID is within limit (ie. starting ID)
                     if (nextID >= usedUID.Length)

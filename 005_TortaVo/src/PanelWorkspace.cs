@@ -173,28 +173,28 @@ namespace TortaVo
 							return false;
 
 			// get border points (for the inside of the arrow)
-			float offsetY = (float) (_arrowBorderThickness / Math.Sqrt((double) (1f + A * A)));
+			float stepX = (float) (_arrowBorderThickness / Math.Sqrt(1f + A * A));
 			// The border points sit ArrowBorderThickness along the line from each end point:
-			// offsetY is the x step and offsetX the y step of a unit direction (1, A) scaled by
+			// stepX and stepY are the steps of a unit direction (1, A) scaled by
 			// thickness/sqrt(1+A*A). With A = 0 and thickness 2 the inner line starts 2 pixels
 			// further along x and y is unchanged.
-			float offsetX = A * offsetY;
+			float stepY = A * stepX;
 
 			// The sign of the step follows which center is on the right, so the inner line always
 			// shrinks toward the middle of the connection rather than past its ends.
 			if(centerPoint2.X > centerPoint1.X)
 			{
-				_arrowBorderPoint1.X = _arrowPoint1.X + offsetY;
-				_arrowBorderPoint2.X = _arrowPoint2.X - offsetY;
-				_arrowBorderPoint1.Y = _arrowPoint1.Y + offsetX;
-				_arrowBorderPoint2.Y = _arrowPoint2.Y - offsetX;
+				_arrowBorderPoint1.X = _arrowPoint1.X + stepX;
+				_arrowBorderPoint2.X = _arrowPoint2.X - stepX;
+				_arrowBorderPoint1.Y = _arrowPoint1.Y + stepY;
+				_arrowBorderPoint2.Y = _arrowPoint2.Y - stepY;
 			}
 			else
 			{
-				_arrowBorderPoint1.X = _arrowPoint1.X - offsetY;
-				_arrowBorderPoint2.X = _arrowPoint2.X + offsetY;
-				_arrowBorderPoint1.Y = _arrowPoint1.Y - offsetX;
-				_arrowBorderPoint2.Y = _arrowPoint2.Y + offsetX;
+				_arrowBorderPoint1.X = _arrowPoint1.X - stepX;
+				_arrowBorderPoint2.X = _arrowPoint2.X + stepX;
+				_arrowBorderPoint1.Y = _arrowPoint1.Y - stepY;
+				_arrowBorderPoint2.Y = _arrowPoint2.Y + stepY;
 			}
 
 			return true;
