@@ -7,7 +7,7 @@ GALNETIA_SRC = $(wildcard Galnetia/*.cs)
 TESTS_SRC = $(wildcard tests/*.cs)
 WELREVIA_SRC = $(shell find WelreVia -name '*.cs')
 RCSPECTRAN_SRC = $(shell find RCSpectrAn -name '*.cs')
-TORTAVO_SRC = $(shell find 005_TortaVo -name '*.cs')
+TORTAVO_SRC = $(shell find TortaVo -name '*.cs')
 PLACEHOLDERS = resources/placeholder.png resources/placeholder16.png resources/placeholder.ico
 
 all: bin/Galnetia.dll bin/WelreVia.exe bin/RCSpectrAn.exe bin/TortaVo.exe bin/rtsline.so modules
@@ -41,7 +41,7 @@ bin/RCSpectrAn.exe: $(RCSPECTRAN_SRC) bin/Galnetia.dll bin/RCSpectrAn.Form1.reso
 	$(MCS) $(MCSFLAGS) -target:winexe -out:$@ $(FORMS) -r:bin/Galnetia.dll \
 		-resource:bin/RCSpectrAn.Form1.resources,RCSpectrAn.Form1.resources -resource:bin/RCSpectrAn.MyResources.resources,RCSpectrAn.MyResources.resources $(RCSPECTRAN_SRC)
 
-bin/TortaVo.Properties.Resources.resources: 005_TortaVo/src/Properties/Resources.resx $(PLACEHOLDERS) | bin
+bin/TortaVo.Properties.Resources.resources: TortaVo/Properties/Resources.resx $(PLACEHOLDERS) | bin
 	resgen $< $@
 
 bin/TortaVo.exe: $(TORTAVO_SRC) bin/Galnetia.dll bin/TortaVo.Properties.Resources.resources

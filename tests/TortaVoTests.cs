@@ -1,4 +1,4 @@
-// Tests of 005_TortaVo, the RC232 Deployment Tool: its jobs through Form1 and the parts as the
+// Tests of TortaVo, the RC232 Deployment Tool: its jobs through Form1 and the parts as the
 // program joins them, against the module stand-in where a device is involved, then the rules.
 using System;
 using System.IO;
